@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AlbumInfoData : TemplateDict<int, AlbumInfo>
+{
+
+}

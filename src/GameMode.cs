@@ -1,0 +1,8 @@
+/// <summary>
+/// normal is 0 and so the value of an unset GameMode.
+/// </summary>
+public enum GameMode
+{
+    normal,
+    score
+}
