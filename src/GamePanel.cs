@@ -133,8 +133,8 @@ public class GamePanel : PanelLogic
 		countDown = gameObject.FindChild("CountDown");
 		micSlider = gameObject.FindChild<Slider>("MicSlider");
 		songSlider = gameObject.FindChild<Slider>("SoundSlider");
-		micSlider.value = Player.main.inputOffset;
-		songSlider.value = Player.main.songOffset;
+		micSlider.value = (float)Player.main.inputOffset;
+		songSlider.value = (float)Player.main.songOffset;
 		layOut = gameObject.FindChild<G2MusicEF>("LayOut");
 		coinText = gameObject.FindChild<Text>("CoinText");
 

@@ -4,5 +4,6 @@
 public enum HeroTriggerType
 {
     head,
-    foot
+    foot,
+    footTop
 }

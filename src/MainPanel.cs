@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using System;
 using System.Collections.Generic;
-using Sanford;
 using TJSdk.Tools;
 
 /// <summary>
@@ -275,7 +274,7 @@ public class MainPanel : PanelLogic
 			 // installed; off Android, AndroidJavaClass is unavailable.
 			 if (!pc2.CallStatic<bool>("isPackageAvilible", "com.norralor.jay"))
 			{
-				TJSdk.Tools.SystemPromopt.Show("提示", "您没有安装《地表最强》app，是否立即下载", ()=>
+				SystemPromopt.Show("提示", "您没有安装《地表最强》app，是否立即下载", ()=>
 				{
 					WWW w = new WWW("http://download.example/downloadPage/download.html");
 					Application.OpenURL(w.url);

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections;
-using Cue;
 using UnityEngine.UI;
 using System;
 using DG.Tweening;
 using TJSdk.Tools;
-using Sanford;
 
 /// <summary>
 /// Revive dialog: a five-second countdown, then revive for stamina in normal mode or a paid revive

@@ -12,6 +12,7 @@ public class ShopPanel : PanelLogic
         song,
         movie
     }
+    public enum ButtonType { tili, coin }
     public Button tiliFreeBtn;
     public Button coinFreeBtn;
     //Transform

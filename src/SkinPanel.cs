@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using com.ootii.Messages;
 
 /// <summary>
 /// Outfit screen: a looping horizontal carousel of skins, with unlock-for-coins and equip buttons

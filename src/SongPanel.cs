@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using DG.Tweening;
-using Solarmax;
 
 /// <summary>
 /// Song list for one album: difficulty, best percentage and preview of the selected song, plus

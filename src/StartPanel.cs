@@ -58,7 +58,7 @@ public class StartPanel : PanelLogic
                   // main menu never opens.
                   progressSlider.GetComponent<CanvasGroup>().DOFade(0, 0.4f).OnComplete(delegate
                   {
-                      var main = UIManager.CreatePanel<MainPanel>();
+                      UIManager.CreatePanel<MainPanel>();
                       HideSelf();
                   });
               });

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiteTo.DralatraUI;
 using System.Collections.Generic;
 using MiteTo.Dralatra.Templates;
 

@@ -82,6 +82,7 @@ namespace MiteTo.Dralatra.Templates
 						}
 
 						script.Init();
+						script.InitTemplates();
 
 						//改变表格加载状态数组
 						loadStatus[index] = true;

@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.TextMesh (outside code, not rebuilt): 3D text; keeps its text and colour,
+// draws nothing headless.
+namespace UnityEngine
+{
+    /// <summary>
+    /// Text shown in the world.
+    /// </summary>
+    public class TextMesh : Component
+    {
+        [field: SerializeField]
+        public string text { get; set; } = "";
+
+        [field: SerializeField]
+        public Color color { get; set; } = Color.white;
+    }
+}

@@ -1,0 +1,49 @@
+// Stand-in for Unity's UnityEngine.UI.Button (outside code, not rebuilt): a left click on an active, enabled and interactable button invokes onClick.
+using System;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    /// <summary>
+    /// A control that does something when clicked.
+    /// </summary>
+    public class Button : Selectable, IPointerClickHandler
+    {
+        /// <summary>
+        /// The event a click invokes.
+        /// </summary>
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        protected Button()
+        {
+        }
+
+        public ButtonClickedEvent onClick
+        {
+            get { return m_OnClick; }
+            set { m_OnClick = value; }
+        }
+
+        /// <summary>
+        /// A left click invokes onClick when the button is active and interactable.
+        /// </summary>
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left)
+            {
+                return;
+            }
+            if (!IsActive() || !IsInteractable())
+            {
+                return;
+            }
+            m_OnClick.Invoke();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for Unity's UnityEngine.UI.GraphicRaycaster (outside code, not rebuilt): its enabled state says whether its canvas takes pointer input; whoever sends pointer events checks it.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    /// <summary>
+    /// Lets pointer input reach the graphics of its canvas while enabled.
+    /// </summary>
+    public class GraphicRaycaster : UIBehaviour
+    {
+        protected GraphicRaycaster()
+        {
+        }
+    }
+}

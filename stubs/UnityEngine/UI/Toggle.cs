@@ -1,0 +1,62 @@
+// Stand-in for Unity's UnityEngine.UI.Toggle (outside code, not rebuilt): isOn flips on a click and onValueChanged fires on a change.
+using System;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    /// <summary>
+    /// An on/off switch.
+    /// </summary>
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        /// <summary>
+        /// The event a change of isOn invokes with the new state.
+        /// </summary>
+        [Serializable]
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        [SerializeField] private bool m_IsOn;
+
+        protected Toggle()
+        {
+        }
+
+        /// <summary>
+        /// Setting a different value invokes onValueChanged.
+        /// </summary>
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value)
+                {
+                    return;
+                }
+                m_IsOn = value;
+                onValueChanged.Invoke(m_IsOn);
+            }
+        }
+
+        /// <summary>
+        /// A left click flips isOn when the toggle is active and interactable.
+        /// </summary>
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left)
+            {
+                return;
+            }
+            if (!IsActive() || !IsInteractable())
+            {
+                return;
+            }
+            isOn = !isOn;
+        }
+    }
+}
