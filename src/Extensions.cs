@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -12,11 +13,6 @@ public static class Extensions
     public static GameObject FindChild(this GameObject go, string name)
     {
         return go.FindRecursively(name, false);
-    }
-
-    public static GameObject FindChild(this Transform transform, string name)
-    {
-        return transform.gameObject.FindRecursively(name, false);
     }
 
     /// <summary>
@@ -44,7 +40,7 @@ public static class Extensions
             Transform found = go.transform.Find(name);
             return found == null ? null : found.gameObject;
         }
-        var level = new System.Collections.Generic.Queue<Transform>();
+        var level = new Queue<Transform>();
         level.Enqueue(go.transform);
         while (level.Count > 0)
         {

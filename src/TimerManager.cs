@@ -88,6 +88,18 @@ public class TimerManager : MonoBehaviour
     }
 
     /// <summary>
+    /// The timers live as long as the object that ticks them.
+    /// </summary>
+    void OnDestroy()
+    {
+        if (ReferenceEquals(ticker, this))
+        {
+            timers.Clear();
+            order.Clear();
+        }
+    }
+
+    /// <summary>
     /// Ticks the timers in the order they were added. A timer removed or replaced by an earlier
     /// callback in the same frame does not fire.
     /// </summary>

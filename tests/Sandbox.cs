@@ -21,4 +21,23 @@ public static class Sandbox
         Host.Reset();
         return dir;
     }
+
+    /// <summary>
+    /// Starts the program in a new sandbox as the example does: the start object of scene 0, then the
+    /// frames of the given time.
+    /// </summary>
+    public static void Launch(float seconds = 0.5f)
+    {
+        Enter();
+        Start(seconds);
+    }
+
+    /// <summary>
+    /// Starts the program in the current sandbox (after a test has laid a save file there).
+    /// </summary>
+    public static void Start(float seconds = 0.5f)
+    {
+        new GameObject("GameLaunch").AddComponent<GameLaunch>();
+        Host.Run(seconds);
+    }
 }

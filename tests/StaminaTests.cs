@@ -11,9 +11,8 @@ public class StaminaTests
         data.lastTiliChangeTime = lastChange;
         data.dailyCardStartTime = dailyCard;
         data.Save();
-        Player player = new Player();
-        player.LoadData();
-        return player;
+        Sandbox.Start();
+        return Player.main;
     }
 
     [Fact]

@@ -5,8 +5,9 @@ namespace UnityEngine.UI
     /// <summary>
     /// A loop scroll list along the horizontal axis, cells from left to right: LoopVerticalScrollRect
     /// turned on its side. It is also a carousel: once the content is released and slow, the cell
-    /// nearest midPoint glides onto it, and onScrollSelected fires, with that cell's Transform as
-    /// args[0], whenever the cell nearest midPoint changes (also when a refill shows one first).
+    /// nearest midPoint glides onto it, and when it is there onScrollSelected fires with that
+    /// cell's Transform as args[0], unless it is the cell reported last (a frame with no cells, as
+    /// after ClearCells, forgets that one).
     /// </summary>
     public class LoopHorizontalScrollRect : LoopScrollRect
     {
@@ -141,9 +142,9 @@ namespace UnityEngine.UI
         }
 
         /// <summary>
-        /// After the base has moved the content: snaps when released and slow, then reports a
-        /// change of the centred cell. A cell is known by its Transform and its index, since pooled
-        /// cell objects come back for other indices.
+        /// After the base has moved the content: snaps when released and slow, then reports the
+        /// cell that came to rest on midPoint. A cell is known by its Transform and its index, since
+        /// pooled cell objects come back for other indices.
         /// </summary>
         protected override void LateUpdate()
         {
@@ -159,9 +160,9 @@ namespace UnityEngine.UI
                 selectedIndex = -1;
                 return;
             }
-            if (!dragging && Mathf.Abs(velocity.x) < SnapSpeed)
+            if (dragging || Mathf.Abs(velocity.x) >= SnapSpeed || !Snap(nearest))
             {
-                Snap(nearest);
+                return;
             }
             int index = itemTypeStart + nearest.GetSiblingIndex();
             if (nearest != selected || index != selectedIndex)
@@ -205,9 +206,10 @@ namespace UnityEngine.UI
         /// <summary>
         /// Moves the content a share of the way that puts cell on midPoint; the last half unit
         /// snaps. At the first or last cell of the list the content never leaves its edge, and
-        /// while it is past an edge the base pulls it back first.
+        /// while it is past an edge the base pulls it back first. True once the content is at
+        /// rest (cell on midPoint, or as near as the edges allow).
         /// </summary>
-        void Snap(Transform cell)
+        bool Snap(Transform cell)
         {
             float gap = ViewX(midPoint.position) - ViewX(cell.position);
             var corners = new Vector3[4];
@@ -221,11 +223,11 @@ namespace UnityEngine.UI
             bool lastShown = itemTypeEnd >= totalCount;
             if (firstShown && lastShown && contentMax - contentMin < viewMax - viewMin)
             {
-                return;
+                return true;
             }
             if ((firstShown && contentMin > viewMin + 0.5f) || (lastShown && contentMax < viewMax - 0.5f))
             {
-                return;
+                return false;
             }
             if (firstShown)
             {
@@ -237,7 +239,7 @@ namespace UnityEngine.UI
             }
             if (gap == 0)
             {
-                return;
+                return true;
             }
             StopMovement();
             float step = gap * Mathf.Min(1f, Time.unscaledDeltaTime / SnapTime);
@@ -246,6 +248,7 @@ namespace UnityEngine.UI
                 step = gap;
             }
             SetContentAnchoredPosition(content.anchoredPosition + new Vector2(step, 0));
+            return step == gap;
         }
     }
 }
