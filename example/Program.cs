@@ -33,6 +33,7 @@ static class Program
             input.CompleteAdding();
         }) { IsBackground = true }.Start();
 
+        PartnerServer.Start();
         new GameObject("GameLaunch").AddComponent<GameLaunch>();
         while (true)
         {
@@ -54,15 +55,17 @@ static class Program
         double until = clock.Elapsed.TotalSeconds + seconds;
         do
         {
-            while (nextFrame <= clock.Elapsed.TotalSeconds)
-            {
-                Host.Step();
-                nextFrame += Host.FrameTime;
-            }
+            while (nextFrame <= clock.Elapsed.TotalSeconds) Step();
             double left = Math.Min(until, nextFrame) - clock.Elapsed.TotalSeconds;
             if (left > 0) Thread.Sleep(TimeSpan.FromSeconds(left));
         }
         while (clock.Elapsed.TotalSeconds < until);
+    }
+
+    static void Step()
+    {
+        Host.Step();
+        nextFrame += Host.FrameTime;
     }
 
     static bool Run(string line)
@@ -83,7 +86,7 @@ static class Program
                     Frames(Number(a[1]));
                     break;
                 case "click":
-                    UserInput.Click(UserInput.Target(a[1]));
+                    UserInput.Click(UserInput.Target(string.Join(" ", a, 1, a.Length - 1)));
                     break;
                 case "drag":
                     UserInput.Drag(UserInput.Target(a[1]), new Vector2(Number(a[2]), Number(a[3])));
@@ -99,8 +102,10 @@ static class Program
                     break;
                 default:
                     Console.WriteLine("unknown command: " + a[0]);
-                    break;
+                    return true;
             }
+            // What the input does shows from the next frame on, as on a device.
+            if (a[0] != "show" && a[0] != "wait") Step();
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidOperationException)
         {

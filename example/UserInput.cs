@@ -102,6 +102,10 @@ public static class UserInput
         Transform root = UIRoot();
         StringBuilder sb = new StringBuilder();
         foreach (Transform child in root) Describe(child, 0, sb);
+        foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+        {
+            if (source.isPlaying && source.clip != null) sb.Append("playing: ").Append(source.clip.name).Append('\n');
+        }
         return sb.ToString();
     }
 

@@ -19,6 +19,7 @@ public static class Sandbox
         Environment.CurrentDirectory = dir;
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(dir, "persistent"));
         Host.Reset();
+        PartnerServer.Start();
         return dir;
     }
 

@@ -186,7 +186,6 @@ namespace UnityEngine
         /// </summary>
         internal static void Deactivate(GameObject go)
         {
-            if (!go.activeSelf) return;
             foreach (Component c in go.components.ToArray())
             {
                 if (c.enableSent)
@@ -198,7 +197,7 @@ namespace UnityEngine
             }
             foreach (Transform child in go.transform.children.ToArray())
             {
-                Deactivate(child.gameObject);
+                if (child.gameObject.activeSelf) Deactivate(child.gameObject);
             }
         }
 
