@@ -6,6 +6,7 @@
 //   slide NAME VALUE       sets that slider's value
 //   key KEYCODE down|up    presses or releases a key (W, S, Space ...)
 //   mic LEVEL              the microphone's loudness, 0 to 1
+//   open PANEL             opens a panel by its name, as UIManager.CreatePanel(name) does (ShopPanel ...)
 //   wait SECONDS           lets that much time pass
 //   quit                   ends the program (so does the end of the input)
 using System;
@@ -93,6 +94,9 @@ static class Program
                     break;
                 case "slide":
                     UserInput.Target(a[1]).GetComponent<Slider>().value = Number(a[2]);
+                    break;
+                case "open":
+                    UIManager.CreatePanel(a[1]);
                     break;
                 case "key":
                     Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true), a[2] == "down");

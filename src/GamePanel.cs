@@ -630,7 +630,7 @@ public class GamePanel : PanelLogic
 	public void StartFromSavePoint()
 	{
 		AudioSource song = SoundControl.Instance.GetMainClip();
-		player.GetComponentInChildren<FrameMovie>().AniState =AniState.run;
+		player.GetComponentInChildren<FrameMovie>(true).AniState =AniState.run;
 		song.time = audioTime;
 		song.Play();
 		totleTime = savedTime;

@@ -71,9 +71,8 @@ public class GameoverPanel:PanelLogic
         passScore = gameObject.FindChild<Text>("PassScore");
         totleScore = gameObject.FindChild<Text>("TotleScore");
         getScore = gameObject.FindChild<Text>("GetScore");
-        // The first branch clears isRecording, so the later isRecording block never runs after it.
-        // The share button's visibility has already been read above, so it still reflects the
-        // recording that just ended.
+        // The first branch clears isRecording, so the wait block below keys on the share button,
+        // whose visibility was read above and still reflects the recording that just ended.
         if (Player.main.isRecording)
         {
             ScreenRec.instance.StopRecoder();
@@ -91,7 +90,7 @@ public class GameoverPanel:PanelLogic
         scoreRoot.SetActive(Player.main.gameMode == GameMode.score);
 
         //禁止视频刚生成就分享导致的意外情况
-        if (Player.main.isRecording)
+        if (shareVedio.gameObject.activeSelf)
         {
 			canclose=false;
             // While canclose is false, Menu, Restart and Share only show a wait tip. The

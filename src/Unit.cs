@@ -39,8 +39,8 @@ public class Unit : MonoBehaviour
         if(rectTransform == null)
         {
             rectTransform = transform as RectTransform;
-            oriPos = rectTransform.anchoredPosition3D;
         }
+        oriPos = rectTransform.anchoredPosition3D;
         // Inverse mapping without the 0.3 s offset, so going position to time to position shifts
         // the piece by -60.
         time = (oriPos.x - -400) / 200;
@@ -49,14 +49,12 @@ public class Unit : MonoBehaviour
     [ContextMenu("GetPositionByTime")]
     public void GetPositionByTime()
     {
-        // On the first call oriPos is overwritten by the current position just after this
-        // assignment.
-        oriPos.x = (time - 0.3f) * 200 - 400;
         if (rectTransform == null)
         {
             rectTransform = transform as RectTransform;
             oriPos = rectTransform.anchoredPosition3D;
         }
+        oriPos.x = (time - 0.3f) * 200 - 400;
     }
 
     [ContextMenu("FitCollider")]

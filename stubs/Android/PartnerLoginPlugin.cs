@@ -24,6 +24,7 @@ internal static class PartnerLoginPlugin
                 Debug.LogWarning("Partner sign-in: object TJShareSDK not found, the result is lost");
                 return null;
             }
+            PartnerServer.Issue(openId, token);
             receiver.SendMessage("OnLoginResult", openId + ";" + token);
             return null;
         }

@@ -25,6 +25,11 @@ internal static class SdkUtilPlugin
 
     static void OpenDirection(string path)
     {
+        // The phone folder where ShareREC keeps its videos is the recorder stand-in's folder here.
+        if (path != null && path.StartsWith("/storage/emulated/0/Mob/") && path.TrimEnd('/').EndsWith("/cache/videoes"))
+        {
+            path = cn.sharerec.ShareREC.Folder();
+        }
         if (string.IsNullOrEmpty(path) || !Directory.Exists(path))
         {
             Debug.Log("Util.openDirection: folder " + path + " does not exist");

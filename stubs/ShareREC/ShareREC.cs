@@ -290,7 +290,7 @@ namespace cn.sharerec
             return Convert.ToHexString(bytes);
         }
 
-        static string Folder()
+        internal static string Folder()
         {
             string folder = Application.persistentDataPath + "/ShareREC";
             Directory.CreateDirectory(folder);

@@ -1,10 +1,10 @@
-// Stand-in for Unity's UnityEngine.UI layout groups (LayoutGroup, HorizontalOrVerticalLayoutGroup, HorizontalLayoutGroup, VerticalLayoutGroup, GridLayoutGroup) (outside code, not rebuilt): they keep their settings; a LoopScrollRect reads the spacing and places its cells itself.
+// Stand-in for Unity's UnityEngine.UI layout groups (LayoutGroup, HorizontalOrVerticalLayoutGroup, HorizontalLayoutGroup, VerticalLayoutGroup, GridLayoutGroup) (outside code, not rebuilt): they keep their settings; a horizontal group lines its children up; a LoopScrollRect reads the spacing and places its cells itself.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
     /// <summary>
-    /// Base of the layout groups. Headless, a group does not move its children.
+    /// Base of the layout groups. Headless, only a horizontal group moves its children.
     /// </summary>
     public abstract class LayoutGroup : UIBehaviour
     {
@@ -41,6 +41,27 @@ namespace UnityEngine.UI
     {
         protected HorizontalLayoutGroup()
         {
+        }
+
+        /// <summary>
+        /// Unity's layout pass: the active children side by side from the left edge, each as wide
+        /// as its preferred width (its own width without one), spacing apart. A loop scroll rect
+        /// places its cells itself.
+        /// </summary>
+        protected virtual void LateUpdate()
+        {
+            RectTransform rt = transform as RectTransform;
+            if (rt == null || GetComponentInParent<LoopScrollRect>() != null) return;
+            float x = rt.rect.xMin;
+            foreach (Transform child in transform)
+            {
+                RectTransform c = child as RectTransform;
+                if (c == null || !child.gameObject.activeSelf) continue;
+                float w = LayoutUtility.GetPreferredWidth(c);
+                if (w <= 0f) w = c.rect.width;
+                c.anchoredPosition = new Vector2(x + w * c.pivot.x, c.anchoredPosition.y);
+                x += w + spacing;
+            }
         }
     }
 

@@ -7,7 +7,7 @@ namespace UnityEngine.UI
     /// <summary>
     /// Lets the user drag a content rect inside a view rect (the viewport, or this object's rect).
     /// Positions are the content's anchoredPosition; pointer positions are screen units divided
-    /// by the view's scale.
+    /// by the view's scale within its root canvas.
     /// </summary>
     public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
@@ -380,7 +380,15 @@ namespace UnityEngine.UI
 
         private Vector2 LocalCursor(Vector2 screenPosition)
         {
+            // A screen pixel is one unit of the root canvas (not rescaled headless), so only the
+            // view's scale within that canvas counts.
             Vector3 scale = viewRect.lossyScale;
+            Transform root = null;
+            for (Transform t = viewRect; t != null; t = t.parent)
+            {
+                if (t.GetComponent<Canvas>() != null) root = t;
+            }
+            if (root != null) scale = new Vector3(scale.x / root.lossyScale.x, scale.y / root.lossyScale.y, 1f);
             float x = scale.x != 0f ? screenPosition.x / scale.x : screenPosition.x;
             float y = scale.y != 0f ? screenPosition.y / scale.y : screenPosition.y;
             return new Vector2(x, y);
