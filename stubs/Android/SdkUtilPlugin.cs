@@ -5,9 +5,6 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 
-/// <summary>
-/// com.tj.sdk.Util: openDirection(path) logs the folder and its video files.
-/// </summary>
 internal static class SdkUtilPlugin
 {
     internal const string ClassName = "com.tj.sdk.Util";

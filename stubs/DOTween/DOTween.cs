@@ -18,9 +18,6 @@ namespace DG.Tweening
             return Create(null, getter, setter, endValue, duration, (a, b, f) => (int)Math.Round(a + (b - a) * (double)f));
         }
 
-        /// <summary>
-        /// Tweens a float.
-        /// </summary>
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
             return Create(null, getter, setter, endValue, duration, (a, b, f) => a + (b - a) * f);

@@ -10,18 +10,12 @@ namespace DG.Tweening
     /// </summary>
     public static class ShortcutExtensions
     {
-        /// <summary>
-        /// Moves the world position to endValue.
-        /// </summary>
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             return DOTween.Create(target, () => target.position, v => target.position = Snap(v, snapping), endValue,
                 duration, LerpVector3);
         }
 
-        /// <summary>
-        /// Moves the world position's y to endValue; x and z stay as they are.
-        /// </summary>
         public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
             return DOTween.Create(target, () => target.position.y, v =>
@@ -32,9 +26,6 @@ namespace DG.Tweening
             }, endValue, duration, LerpFloat);
         }
 
-        /// <summary>
-        /// Scales the local scale to endValue on all three axes.
-        /// </summary>
         public static Tweener DOScale(this Transform target, float endValue, float duration)
         {
             return DOScale(target, new Vector3(endValue, endValue, endValue), duration);
@@ -46,9 +37,6 @@ namespace DG.Tweening
                 LerpVector3);
         }
 
-        /// <summary>
-        /// Scales the local scale's y to endValue; x and z stay as they are.
-        /// </summary>
         public static Tweener DOScaleY(this Transform target, float endValue, float duration)
         {
             return DOTween.Create(target, () => target.localScale.y, v =>

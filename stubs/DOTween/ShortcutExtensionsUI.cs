@@ -1,5 +1,4 @@
 // Stand-in for DOTween's UI shortcuts, DG.Tweening.ShortcutExtensions46 (outside code, not rebuilt): tweens of UI components.
-using DG.Tweening.Core;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,9 +9,6 @@ namespace DG.Tweening
     /// </summary>
     public static class ShortcutExtensions46
     {
-        /// <summary>
-        /// Tweens a Graphic's (Image, Text) colour, alpha included.
-        /// </summary>
         public static Tweener DOColor(this Graphic target, Color endValue, float duration)
         {
             return DOTween.Create(target, () => target.color, v => target.color = v, endValue, duration,
@@ -20,9 +16,6 @@ namespace DG.Tweening
                     a.a + (b.a - a.a) * f));
         }
 
-        /// <summary>
-        /// Tweens a CanvasGroup's alpha.
-        /// </summary>
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
         {
             return DOTween.Create(target, () => target.alpha, v => target.alpha = v, endValue, duration,
@@ -38,9 +31,6 @@ namespace DG.Tweening
                 endValue, duration, ShortcutExtensions.LerpFloat);
         }
 
-        /// <summary>
-        /// Tweens a RectTransform's sizeDelta.
-        /// </summary>
         public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
         {
             return DOTween.Create(target, () => target.sizeDelta, v => target.sizeDelta = snapping
@@ -48,9 +38,6 @@ namespace DG.Tweening
                 (a, b, f) => new Vector2(a.x + (b.x - a.x) * f, a.y + (b.y - a.y) * f));
         }
 
-        /// <summary>
-        /// Tweens a RectTransform's anchoredPosition3D.
-        /// </summary>
         public static Tweener DOAnchorPos3D(this RectTransform target, Vector3 endValue, float duration, bool snapping = false)
         {
             return DOTween.Create(target, () => target.anchoredPosition3D, v => target.anchoredPosition3D = snapping

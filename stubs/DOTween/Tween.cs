@@ -57,9 +57,6 @@ namespace DG.Tweening
             get { return delay + duration * Math.Max(loops, 1); }
         }
 
-        /// <summary>
-        /// Reads the start values when the tween starts.
-        /// </summary>
         internal abstract void Startup();
 
         /// <summary>
@@ -76,9 +73,6 @@ namespace DG.Tweening
             return !ReferenceEquals(o, null) && o == null;
         }
 
-        /// <summary>
-        /// Advances a free-standing tween by one frame's time.
-        /// </summary>
         internal void Advance(float dt)
         {
             elapsed += dt;

@@ -27,9 +27,6 @@ namespace DG.Tweening.Core
             tweens.Remove(t);
         }
 
-        /// <summary>
-        /// Kills the free-standing tweens of a target and returns how many.
-        /// </summary>
         public static int KillByTarget(object target, bool complete)
         {
             int count = 0;
@@ -88,9 +85,6 @@ namespace DG.Tweening.Core
         }
     }
 
-    /// <summary>
-    /// The hidden object's behaviour: advances the tweens once per frame.
-    /// </summary>
     public sealed class DOTweenComponent : MonoBehaviour
     {
         void Update()

@@ -64,9 +64,6 @@ namespace DG.Tweening
             return t;
         }
 
-        /// <summary>
-        /// Adds a tween at the end of the sequence.
-        /// </summary>
         public static Sequence Append(this Sequence s, Tween t)
         {
             s.AppendChild(t);

@@ -1,12 +1,8 @@
 // Stand-in for DOTween's DG.Tweening.Tweener (outside code, not rebuilt): a tween of one value from its start to an end.
 using System;
-using DG.Tweening.Core;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// A tween that animates one value (see TweenerCore).
-    /// </summary>
     public abstract class Tweener : Tween
     {
     }

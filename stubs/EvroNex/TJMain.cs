@@ -22,62 +22,38 @@ namespace EvroNex
             return false;
         }
 
-        /// <summary>
-        /// The loaded icon ad; null, none is loaded.
-        /// </summary>
         public IconData GetIconData()
         {
             return null;
         }
 
-        /// <summary>
-        /// The loaded interstitial; null, none is loaded.
-        /// </summary>
         public InsertData GetInsertData()
         {
             return null;
         }
 
-        /// <summary>
-        /// Asks for new ad data of a kind (the game's EvroNex.ADTYPE); none comes.
-        /// </summary>
         public void FreshAdData(Enum adType)
         {
         }
 
-        /// <summary>
-        /// Asks for a new interstitial; none comes.
-        /// </summary>
         public void FreshInsert()
         {
         }
 
-        /// <summary>
-        /// Opens the icon ad's link; there is none.
-        /// </summary>
         public void OpenIconUrl()
         {
             Debug.Log("TJMain: no icon ad to open");
         }
 
-        /// <summary>
-        /// Opens the interstitial's link; there is none.
-        /// </summary>
         public void OpenInsertUrl()
         {
             Debug.Log("TJMain: no interstitial to open");
         }
 
-        /// <summary>
-        /// Reports that the icon ad was shown; nothing is reported without one.
-        /// </summary>
         public void ShowIconEvent()
         {
         }
 
-        /// <summary>
-        /// Reports that the interstitial was shown; nothing is reported without one.
-        /// </summary>
         public void ShowInsertEvent()
         {
         }

@@ -17,7 +17,6 @@ using System.Threading;
 /// </summary>
 public static class PartnerServer
 {
-    /// <summary>The host name the game calls the server by.</summary>
     public const string HostName = "beta.game-service.example";
     public const int UnknownSignIn = 100001;
     public const int NoChallengeLeft = 100002;

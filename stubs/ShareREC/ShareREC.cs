@@ -119,9 +119,6 @@ namespace cn.sharerec
             }
         }
 
-        /// <summary>
-        /// Ends the recording and saves it as a new local video.
-        /// </summary>
         public static void StopRecorder()
         {
             DropIfRestarted();
@@ -193,9 +190,6 @@ namespace cn.sharerec
             }
         }
 
-        /// <summary>
-        /// Deletes every saved video.
-        /// </summary>
         public static void ClearCache()
         {
             foreach (long id in ListLocalVideos())

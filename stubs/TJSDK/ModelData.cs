@@ -3,17 +3,11 @@ using UnityEngine;
 
 namespace TJSdk.model
 {
-    /// <summary>
-    /// A loaded cross-promotion icon ad.
-    /// </summary>
     public class IconData
     {
         public Sprite iconSprite;
     }
 
-    /// <summary>
-    /// A loaded cross-promotion interstitial ad.
-    /// </summary>
     public class InsertData
     {
         public Sprite insertSprite_landscape;

@@ -21,9 +21,6 @@ public class TJSDK : TJSingleton<TJSDK>
     readonly List<Action> answers = new List<Action>();
     bool isSetup;
 
-    /// <summary>
-    /// Starts the SDK (once).
-    /// </summary>
     public void Setup()
     {
         if (!isSetup)

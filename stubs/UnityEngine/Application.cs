@@ -12,13 +12,10 @@ namespace UnityEngine
     /// </summary>
     public static class Application
     {
-        /// <summary>The environment variable that sets persistentDataPath.</summary>
         public const string PersistentDataPathVariable = "UNITY_PERSISTENT_DATA_PATH";
 
-        /// <summary>Called for every message Debug logs: text, stack trace, kind.</summary>
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
-        /// <summary>Raised on every message Debug logs.</summary>
         public static event LogCallback logMessageReceived;
 
         /// <summary>The desktop player of this machine.</summary>
@@ -38,12 +35,6 @@ namespace UnityEngine
         public static bool isEditor
         {
             get { return false; }
-        }
-
-        /// <summary>True: the game is running.</summary>
-        public static bool isPlaying
-        {
-            get { return true; }
         }
 
         /// <summary>
@@ -69,18 +60,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The player's data folder: "Game_Data" beside the running assembly.</summary>
-        public static string dataPath
-        {
-            get { return Path.Combine(AppContext.BaseDirectory, "Game_Data").Replace('\\', '/'); }
-        }
-
-        /// <summary>The StreamingAssets folder inside dataPath.</summary>
-        public static string streamingAssetsPath
-        {
-            get { return dataPath + "/StreamingAssets"; }
-        }
-
         /// <summary>Build index of the loaded scene: the start scene, 0.</summary>
         [Obsolete("Use SceneManager.GetActiveScene().buildIndex")]
         public static int loadedLevel
@@ -101,13 +80,6 @@ namespace UnityEngine
             SceneManager.LoadScene(index);
         }
 
-        /// <summary>Loads a scene by name; no scene is in this build, so it logs an error and changes nothing.</summary>
-        [Obsolete("Use SceneManager.LoadScene")]
-        public static void LoadLevel(string name)
-        {
-            SceneManager.LoadScene(name);
-        }
-
         /// <summary>
         /// Saves a screenshot as a PNG at filename (relative paths from the working folder, as a desktop player
         /// does), superSize times the screen size. Headless, the screen is blank.
@@ -118,12 +90,6 @@ namespace UnityEngine
             int scale = superSize < 1 ? 1 : superSize;
             Texture2D shot = new Texture2D(Screen.width * scale, Screen.height * scale, TextureFormat.RGB24, false);
             File.WriteAllBytes(filename, shot.EncodeToPNG());
-        }
-
-        [Obsolete("Use ScreenCapture.CaptureScreenshot")]
-        public static void CaptureScreenshot(string filename)
-        {
-            CaptureScreenshot(filename, 0);
         }
 
         internal static void RaiseLogMessage(string condition, string stackTrace, LogType type)

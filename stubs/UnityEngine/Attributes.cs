@@ -15,14 +15,11 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Base of the attributes that change how a field is shown in the Inspector.</summary>
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
     public abstract class PropertyAttribute : Attribute
     {
-        public int order { get; set; }
     }
 
-    /// <summary>A heading shown above a field in the Inspector.</summary>
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
     public class HeaderAttribute : PropertyAttribute
     {
@@ -34,7 +31,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Limits a number field to [min, max] in the Inspector.</summary>
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
     public sealed class RangeAttribute : PropertyAttribute
     {
@@ -48,7 +44,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Names a method that the editor offers in the component's context menu.</summary>
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class ContextMenu : Attribute
     {
@@ -74,7 +69,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Places a component under a path of the editor's Add Component menu.</summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
     public sealed class AddComponentMenu : Attribute
     {

@@ -14,12 +14,6 @@ namespace UnityEngine
 
         private int m_Mask;
 
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
-
         public static implicit operator int(LayerMask mask)
         {
             return mask.m_Mask;
@@ -40,35 +34,6 @@ namespace UnityEngine
                 return -1;
             }
             return Array.IndexOf(s_Names, layerName);
-        }
-
-        /// <summary>The name of a layer index, or "" when the layer has no name.</summary>
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= s_Names.Length)
-            {
-                return string.Empty;
-            }
-            return s_Names[layer] ?? string.Empty;
-        }
-
-        /// <summary>The mask with the bit of every named layer set; unknown names add nothing.</summary>
-        public static int GetMask(params string[] layerNames)
-        {
-            if (layerNames == null)
-            {
-                throw new ArgumentNullException(nameof(layerNames));
-            }
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1)
-                {
-                    mask |= 1 << layer;
-                }
-            }
-            return mask;
         }
 
         private static string[] BuildNames()

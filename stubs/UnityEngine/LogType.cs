@@ -1,7 +1,6 @@
 // Stand-in for Unity's UnityEngine.LogType (outside code, not rebuilt): the kinds of log message.
 namespace UnityEngine
 {
-    /// <summary>The kind of a log message, with Unity's values.</summary>
     public enum LogType
     {
         Error = 0,

@@ -14,7 +14,6 @@ namespace UnityEngine
     /// </summary>
     public static class PlayerPrefs
     {
-        /// <summary>The file's name inside Application.persistentDataPath.</summary>
         public const string FileName = "PlayerPrefs.json";
 
         private const string IntType = "int";
@@ -50,11 +49,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value)
         {
             Set(key, FloatType, value.ToString("R", CultureInfo.InvariantCulture));
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
         }
 
         public static float GetFloat(string key, float defaultValue)
@@ -94,25 +88,6 @@ namespace UnityEngine
                 {
                     Write();
                 }
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (s_Lock)
-            {
-                Entries().Clear();
-                Write();
-            }
-        }
-
-        /// <summary>Writes the preferences to disk (every change is already written).</summary>
-        public static void Save()
-        {
-            lock (s_Lock)
-            {
-                Entries();
-                Write();
             }
         }
 

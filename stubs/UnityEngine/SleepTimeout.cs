@@ -1,13 +1,8 @@
 // Stand-in for Unity's UnityEngine.SleepTimeout (outside code, not rebuilt): the special values of Screen.sleepTimeout.
 namespace UnityEngine
 {
-    /// <summary>Special values of Screen.sleepTimeout.</summary>
     public sealed class SleepTimeout
     {
-        /// <summary>The screen never dims.</summary>
-        public const int NeverSleep = -1;
-
-        /// <summary>The device's own setting.</summary>
         public const int SystemSetting = -2;
     }
 }

@@ -14,9 +14,6 @@ using UnityEngine;
 /// </summary>
 public class iTween
 {
-    /// <summary>
-    /// Builds a Hashtable from name, value pairs.
-    /// </summary>
     public static Hashtable Hash(params object[] args)
     {
         Hashtable table = new Hashtable(args.Length / 2);
@@ -32,9 +29,6 @@ public class iTween
         return table;
     }
 
-    /// <summary>
-    /// Fades the volume and/or pitch of the target's AudioSource.
-    /// </summary>
     public static void AudioTo(GameObject target, Hashtable args)
     {
         if (target == null || args == null)
@@ -62,9 +56,6 @@ public class iTween
         iTweenRunner.Add(fade);
     }
 
-    /// <summary>
-    /// One running audio fade.
-    /// </summary>
     internal sealed class AudioFade
     {
         public AudioSource source;

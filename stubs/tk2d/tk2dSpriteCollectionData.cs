@@ -25,9 +25,6 @@ public class tk2dSpriteCollectionData : MonoBehaviour
     }
 }
 
-/// <summary>
-/// One sprite of a collection (its name only).
-/// </summary>
 [Serializable]
 public class tk2dSpriteDefinition
 {

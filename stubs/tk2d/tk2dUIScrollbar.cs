@@ -1,9 +1,6 @@
 // Stand-in for 2D Toolkit's tk2dUIScrollbar (outside code, not rebuilt): keeps its value between 0 and 1.
 using UnityEngine;
 
-/// <summary>
-/// A tk2d scroll bar; Value is clamped to [0, 1].
-/// </summary>
 [AddComponentMenu("2D Toolkit/UI/tk2dUIScrollbar")]
 public class tk2dUIScrollbar : MonoBehaviour
 {

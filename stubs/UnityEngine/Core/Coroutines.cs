@@ -1,6 +1,5 @@
 // Stand-in for Unity's coroutine types (outside code, not rebuilt): Coroutine and the yield instructions
 // that the frame loop in Host understands.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -41,21 +40,6 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-
-        public WaitForSecondsRealtime(float time)
-        {
-            until = Time.realtimeSinceStartup + time;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return Time.realtimeSinceStartup < until; }
-        }
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction
     {
     }
@@ -83,36 +67,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return predicate(); }
-        }
-    }
-
     /// <summary>
     /// An operation that finishes later; a coroutine that yields it waits for isDone.
     /// </summary>
@@ -121,30 +75,11 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
 
         public AsyncOperation(bool isDone = false)
         {
             this.isDone = isDone;
             progress = isDone ? 1f : 0f;
-        }
-
-        internal void Finish()
-        {
-            isDone = true;
-            progress = 1f;
-            completed?.Invoke(this);
-        }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
-
-        internal ResourceRequest(Object asset) : base(true)
-        {
-            this.asset = asset;
         }
     }
 }

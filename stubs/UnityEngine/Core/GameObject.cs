@@ -16,7 +16,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public int layer;
-        public bool isStatic;
 
         public GameObject() : this("New Game Object")
         {
@@ -126,15 +125,6 @@ namespace UnityEngine
             return c == null ? default(T) : (T)c;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-            {
-                if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-            }
-            return null;
-        }
-
         public Component[] GetComponents(Type type)
         {
             return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
@@ -214,11 +204,6 @@ namespace UnityEngine
             return Host.SceneObjects().FirstOrDefault(go => go.activeInHierarchy && go.tag == tag);
         }
 
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Host.SceneObjects().Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
-        }
-
         /// <summary>
         /// Calls the named method on every script of this object, with the value when it takes one.
         /// </summary>
@@ -232,19 +217,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (MonoBehaviour m in GetComponentsInChildren<MonoBehaviour>())
-            {
-                Host.Call(m, methodName, parameter);
             }
         }
     }

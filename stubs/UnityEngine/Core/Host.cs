@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's frame loop (outside code, not rebuilt): the scene's objects, the
-// lifecycle messages sent by reflection, coroutines, Invoke and deferred Destroy. The example and the
+// lifecycle messages sent by reflection, coroutines and deferred Destroy. The example and the
 // tests drive it one frame at a time.
 using System;
 using System.Collections;
@@ -19,20 +19,11 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Component> pendingStart = new List<Component>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<KeyValuePair<float, Object>> timedDestroys = new List<KeyValuePair<float, Object>>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static float fixedAccumulator;
         static bool endOfFrame;
-
-        class InvokeEntry
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float due;
-            public float repeat;
-        }
 
         internal static void Register(GameObject go)
         {
@@ -48,7 +39,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Runs one frame: fixed steps, Start, Update, Invoke and coroutines, LateUpdate, end of frame,
+        /// Runs one frame: fixed steps, Start, Update, coroutines, LateUpdate, end of frame,
         /// then the objects destroyed during the frame go.
         /// </summary>
         public static void Step()
@@ -79,7 +70,6 @@ namespace UnityEngine
             }
             RunStarts();
             Broadcast("Update");
-            RunInvokes();
             ResumeCoroutines(IsReady);
             Broadcast("LateUpdate");
             Input.EndFrame();
@@ -110,7 +100,6 @@ namespace UnityEngine
             objects.Clear();
             pendingStart.Clear();
             coroutines.Clear();
-            invokes.Clear();
             destroyQueue.Clear();
             timedDestroys.Clear();
             fixedAccumulator = 0f;
@@ -356,36 +345,6 @@ namespace UnityEngine
             coroutines.Remove(c);
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            invokes.Add(new InvokeEntry { owner = owner, method = method, due = Time.time + time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => ReferenceEquals(i.owner, owner) && i.method == method);
-        }
-
-        static void RunInvokes()
-        {
-            foreach (InvokeEntry i in invokes.ToArray())
-            {
-                if (i.owner.destroyed)
-                {
-                    invokes.Remove(i);
-                    continue;
-                }
-                if (Time.time < i.due || !invokes.Contains(i)) continue;
-                if (i.repeat > 0f) i.due += i.repeat;
-                else invokes.Remove(i);
-                Invoke(i.owner, i.method, null);
-            }
-        }
 
         internal static void ScheduleDestroy(Object obj, float t)
         {
@@ -441,11 +400,7 @@ namespace UnityEngine
                 Call(c, "OnDisable", null);
             }
             if (c.awoken) Call(c, "OnDestroy", null);
-            if (c is MonoBehaviour m)
-            {
-                StopCoroutines(m, x => true);
-                invokes.RemoveAll(i => ReferenceEquals(i.owner, m));
-            }
+            if (c is MonoBehaviour m) StopCoroutines(m, x => true);
             pendingStart.Remove(c);
             c.destroyed = true;
         }

@@ -1,13 +1,11 @@
-// Stand-in for Unity's UnityEngine.MonoBehaviour (outside code, not rebuilt): coroutines and Invoke, run
-// by the frame loop in Host.
+// Stand-in for Unity's UnityEngine.MonoBehaviour (outside code, not rebuilt): coroutines, run by the frame
+// loop in Host.
 using System.Collections;
 
 namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
-
         /// <summary>
         /// Runs the routine to its first yield now; the frame loop resumes it. An inactive object cannot
         /// start one, as in Unity.
@@ -41,49 +39,9 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Host.StopCoroutines(this, c => c.routine == routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            Host.StopCoroutines(this, c => c == routine);
-        }
-
         public void StopCoroutine(string methodName)
         {
             Host.StopCoroutines(this, c => c.methodName == methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Host.StopCoroutines(this, c => true);
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            Host.AddInvoke(this, methodName, time, -1f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Host.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            Host.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Host.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Host.IsInvoking(this, methodName);
         }
 
         public static void print(object message)

@@ -18,9 +18,6 @@ namespace UnityEngine
         static readonly string[] imageExt = { ".png" };
         static readonly string[] audioExt = { ".ogg", ".wav" };
 
-        /// <summary>
-        /// The folder the assets are read from.
-        /// </summary>
         public static string root
         {
             get
@@ -62,16 +59,6 @@ namespace UnityEngine
             }
             if (asset is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
             return type.IsInstanceOfType(asset) ? asset : null;
-        }
-
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return new ResourceRequest(Load(path));
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            return new AsyncOperation(true);
         }
 
         static string FindFile(string path, string[] exts)
@@ -135,11 +122,6 @@ namespace UnityEngine
             m_Bytes = bytes;
         }
 
-        public byte[] bytes
-        {
-            get { return m_Bytes; }
-        }
-
         /// <summary>
         /// The text as UTF-8, without a byte order mark.
         /// </summary>
@@ -164,11 +146,6 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject
         {
             return (T)CreateInstance(typeof(T));
-        }
-
-        public static ScriptableObject CreateInstance(string className)
-        {
-            return CreateInstance(PrefabReader.FindType(className));
         }
     }
 }

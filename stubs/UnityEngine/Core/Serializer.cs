@@ -244,13 +244,5 @@ namespace UnityEngine
                 return value;
             }
         }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            using (JsonDocument doc = JsonDocument.Parse(json))
-            {
-                Serializer.Fill(objectToOverwrite, doc.RootElement, null);
-            }
-        }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         public static float unscaledTime { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;

@@ -5,14 +5,8 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>
-    /// A control that does something when clicked.
-    /// </summary>
     public class Button : Selectable, IPointerClickHandler
     {
-        /// <summary>
-        /// The event a click invokes.
-        /// </summary>
         [Serializable]
         public class ButtonClickedEvent : UnityEvent
         {
@@ -30,9 +24,6 @@ namespace UnityEngine.UI
             set { m_OnClick = value; }
         }
 
-        /// <summary>
-        /// A left click invokes onClick when the button is active and interactable.
-        /// </summary>
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left)

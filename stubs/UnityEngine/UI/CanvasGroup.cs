@@ -13,9 +13,6 @@ namespace UnityEngine
         [SerializeField] private bool m_BlocksRaycasts = true;
         [SerializeField] private bool m_IgnoreParentGroups;
 
-        /// <summary>
-        /// Opacity multiplied into every element below.
-        /// </summary>
         public float alpha
         {
             get { return m_Alpha; }
@@ -28,18 +25,12 @@ namespace UnityEngine
             set { m_Interactable = value; }
         }
 
-        /// <summary>
-        /// When false, pointer input passes through the elements below.
-        /// </summary>
         public bool blocksRaycasts
         {
             get { return m_BlocksRaycasts; }
             set { m_BlocksRaycasts = value; }
         }
 
-        /// <summary>
-        /// When true, groups further up do not affect the elements below this one.
-        /// </summary>
         public bool ignoreParentGroups
         {
             get { return m_IgnoreParentGroups; }

@@ -3,20 +3,12 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>
-    /// How a canvas scales with the screen.
-    /// </summary>
     public class CanvasScaler : UIBehaviour
     {
-        /// <summary>
-        /// Fixed pixel size, scale with the screen against a reference resolution, or fixed
-        /// physical size.
-        /// </summary>
         public enum ScaleMode
         {
             ConstantPixelSize = 0,
             ScaleWithScreenSize = 1,
-            ConstantPhysicalSize = 2,
         }
 
         [SerializeField] private ScaleMode m_UiScaleMode = ScaleMode.ConstantPixelSize;
@@ -33,18 +25,12 @@ namespace UnityEngine.UI
             set { m_UiScaleMode = value; }
         }
 
-        /// <summary>
-        /// The resolution the layout was made for, in ScaleWithScreenSize mode.
-        /// </summary>
         public Vector2 referenceResolution
         {
             get { return m_ReferenceResolution; }
             set { m_ReferenceResolution = value; }
         }
 
-        /// <summary>
-        /// 0 scales by width, 1 by height, between blends them.
-        /// </summary>
         public float matchWidthOrHeight
         {
             get { return m_MatchWidthOrHeight; }

@@ -1,18 +1,14 @@
-// Stand-in for Unity's UnityEngine.UI.Graphic and MaskableGraphic (outside code, not rebuilt): colour, material and raycast target of a UI element; nothing rendered.
+// Stand-in for Unity's UnityEngine.UI.Graphic and MaskableGraphic (outside code, not rebuilt): colour and material of a UI element; nothing rendered.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>
-    /// Base of every visible UI element.
-    /// </summary>
     public abstract class Graphic : UIBehaviour
     {
         private static Material s_DefaultUI;
 
         [SerializeField] private Material m_Material;
         [SerializeField] private Color m_Color = Color.white;
-        [SerializeField] private bool m_RaycastTarget = true;
 
         protected Graphic()
         {
@@ -54,24 +50,12 @@ namespace UnityEngine.UI
             set { m_Color = value; }
         }
 
-        /// <summary>
-        /// Whether pointer input can hit this element.
-        /// </summary>
-        public virtual bool raycastTarget
-        {
-            get { return m_RaycastTarget; }
-            set { m_RaycastTarget = value; }
-        }
-
         public RectTransform rectTransform
         {
             get { return transform as RectTransform; }
         }
     }
 
-    /// <summary>
-    /// A graphic that masks can clip.
-    /// </summary>
     public abstract class MaskableGraphic : Graphic
     {
         protected MaskableGraphic()

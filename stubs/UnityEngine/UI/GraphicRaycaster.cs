@@ -3,9 +3,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>
-    /// Lets pointer input reach the graphics of its canvas while enabled.
-    /// </summary>
     public class GraphicRaycaster : UIBehaviour
     {
         protected GraphicRaycaster()

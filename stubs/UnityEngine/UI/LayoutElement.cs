@@ -18,9 +18,6 @@ namespace UnityEngine.UI
         {
         }
 
-        /// <summary>
-        /// When true, layouts leave this element out.
-        /// </summary>
         public virtual bool ignoreLayout
         {
             get { return m_IgnoreLayout; }

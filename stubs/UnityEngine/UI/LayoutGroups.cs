@@ -1,11 +1,8 @@
-// Stand-in for Unity's UnityEngine.UI layout groups (LayoutGroup, HorizontalOrVerticalLayoutGroup, HorizontalLayoutGroup, VerticalLayoutGroup, GridLayoutGroup) (outside code, not rebuilt): they keep their settings; a horizontal group lines its children up; a LoopScrollRect reads the spacing and places its cells itself.
+// Stand-in for Unity's UnityEngine.UI layout groups (LayoutGroup, HorizontalOrVerticalLayoutGroup, HorizontalLayoutGroup, GridLayoutGroup) (outside code, not rebuilt): they keep their settings; a horizontal group lines its children up; a LoopScrollRect reads the spacing and places its cells itself.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>
-    /// Base of the layout groups. Headless, only a horizontal group moves its children.
-    /// </summary>
     public abstract class LayoutGroup : UIBehaviour
     {
         protected LayoutGroup()
@@ -13,9 +10,6 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>
-    /// A row or column of children.
-    /// </summary>
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
         [SerializeField] private float m_Spacing;
@@ -24,9 +18,6 @@ namespace UnityEngine.UI
         {
         }
 
-        /// <summary>
-        /// Gap between neighbouring children.
-        /// </summary>
         public float spacing
         {
             get { return m_Spacing; }
@@ -34,9 +25,6 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>
-    /// Children side by side from left to right.
-    /// </summary>
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
     {
         protected HorizontalLayoutGroup()
@@ -65,24 +53,8 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>
-    /// Children one below another from the top.
-    /// </summary>
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
-        protected VerticalLayoutGroup()
-        {
-        }
-    }
-
-    /// <summary>
-    /// Children in a grid of equal cells.
-    /// </summary>
     public class GridLayoutGroup : LayoutGroup
     {
-        /// <summary>
-        /// What fixes the grid's shape: nothing, the number of columns, or the number of rows.
-        /// </summary>
         public enum Constraint
         {
             Flexible = 0,
@@ -97,9 +69,6 @@ namespace UnityEngine.UI
         {
         }
 
-        /// <summary>
-        /// Gap between cells, horizontally and vertically.
-        /// </summary>
         public Vector2 spacing
         {
             get { return m_Spacing; }

@@ -15,19 +15,10 @@ namespace UnityEngine.UI
     /// </summary>
     public abstract class LoopScrollRect : ScrollRect
     {
-        /// <summary>
-        /// Where cell objects come from and go back to.
-        /// </summary>
         [NonSerialized] public LoopScrollPrefabSource prefabSource;
 
-        /// <summary>
-        /// What fills a cell object for its index.
-        /// </summary>
         [NonSerialized] public LoopScrollDataSource dataSource;
 
-        /// <summary>
-        /// The number of cells in the list.
-        /// </summary>
         public int totalCount;
 
         /// <summary>
@@ -146,38 +137,6 @@ namespace UnityEngine.UI
             m_Started = true;
             Relayout(0f);
             MoveContentAlongAxis(ViewStart() - ContentStart());
-            Fill();
-        }
-
-        /// <summary>
-        /// Fills the shown cells again from the data source, after the data or totalCount
-        /// changed; cells past totalCount go back.
-        /// </summary>
-        public void RefreshCells()
-        {
-            if (content == null || !m_Started)
-            {
-                return;
-            }
-            while (itemTypeEnd > totalCount && Cells.Count > 0)
-            {
-                DeleteItemAtEnd();
-            }
-            if (itemTypeStart > totalCount)
-            {
-                itemTypeStart = itemTypeEnd = Math.Max(0, totalCount);
-            }
-            if (dataSource != null)
-            {
-                for (int i = 0; i < Cells.Count; i++)
-                {
-                    if (Cells[i] != null)
-                    {
-                        dataSource.ProvideData(Cells[i], itemTypeStart + i);
-                    }
-                }
-            }
-            Relayout(0f);
             Fill();
         }
 

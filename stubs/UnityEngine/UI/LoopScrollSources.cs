@@ -19,9 +19,6 @@ namespace UnityEngine.UI
         void ReturnObject(Transform trans, int index);
     }
 
-    /// <summary>
-    /// Fills a cell object with the data of the cell at index.
-    /// </summary>
     public interface LoopScrollDataSource
     {
         void ProvideData(Transform transform, int idx);

@@ -11,9 +11,6 @@ namespace UnityEngine.UI
     /// </summary>
     public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
-        /// <summary>
-        /// What happens at the content's edges: nothing, a pull back, or a hard stop.
-        /// </summary>
         public enum MovementType
         {
             Unrestricted = 0,
@@ -41,22 +38,10 @@ namespace UnityEngine.UI
         {
         }
 
-        /// <summary>
-        /// The rect that moves.
-        /// </summary>
         public RectTransform content
         {
             get { return m_Content; }
             set { m_Content = value; }
-        }
-
-        /// <summary>
-        /// The rect the content is seen through; this object's rect when null.
-        /// </summary>
-        public RectTransform viewport
-        {
-            get { return m_Viewport; }
-            set { m_Viewport = value; }
         }
 
         public bool horizontal
@@ -77,36 +62,12 @@ namespace UnityEngine.UI
             set { m_MovementType = value; }
         }
 
-        /// <summary>
-        /// Roughly the time, in seconds, an elastic edge takes to pull the content back.
-        /// </summary>
-        public float elasticity
-        {
-            get { return m_Elasticity; }
-            set { m_Elasticity = value; }
-        }
-
-        /// <summary>
-        /// When true the content keeps moving after a drag ends, slowing down.
-        /// </summary>
         public bool inertia
         {
             get { return m_Inertia; }
             set { m_Inertia = value; }
         }
 
-        /// <summary>
-        /// The share of its speed the content keeps after one second of inertia (0 stops at once).
-        /// </summary>
-        public float decelerationRate
-        {
-            get { return m_DecelerationRate; }
-            set { m_DecelerationRate = value; }
-        }
-
-        /// <summary>
-        /// The content's speed in units per second.
-        /// </summary>
         public Vector2 velocity
         {
             get { return m_Velocity; }
@@ -118,9 +79,6 @@ namespace UnityEngine.UI
             get { return m_Viewport != null ? m_Viewport : transform as RectTransform; }
         }
 
-        /// <summary>
-        /// Stops the content's inertia.
-        /// </summary>
         public void StopMovement()
         {
             m_Velocity = Vector2.zero;
@@ -135,9 +93,6 @@ namespace UnityEngine.UI
             m_Velocity = Vector2.zero;
         }
 
-        /// <summary>
-        /// Remembers where the pointer and the content are when the drag begins.
-        /// </summary>
         public virtual void OnBeginDrag(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || m_Content == null)

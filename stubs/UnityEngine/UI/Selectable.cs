@@ -1,12 +1,8 @@
 // Stand-in for Unity's UnityEngine.UI.Selectable (outside code, not rebuilt): the interactable state of a control, including the CanvasGroups above it.
-using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>
-    /// Base of the controls the user can operate.
-    /// </summary>
     public class Selectable : UIBehaviour
     {
         [SerializeField] private bool m_Interactable = true;

@@ -1,17 +1,11 @@
-// Stand-in for Unity's UnityEngine.UI.Slider (outside code, not rebuilt): value kept within minValue..maxValue (whole numbers if set); onValueChanged fires on a change.
+// Stand-in for Unity's UnityEngine.UI.Slider (outside code, not rebuilt): value kept within its range (whole numbers if set); onValueChanged fires on a change.
 using System;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
-    /// <summary>
-    /// A value the user picks in a range.
-    /// </summary>
     public class Slider : Selectable
     {
-        /// <summary>
-        /// The event a change of value invokes with the new value.
-        /// </summary>
         [Serializable]
         public class SliderEvent : UnityEvent<float>
         {
@@ -27,55 +21,6 @@ namespace UnityEngine.UI
         {
         }
 
-        /// <summary>
-        /// Changing the range re-clamps the value (and notifies if that changes it).
-        /// </summary>
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set
-            {
-                if (m_MinValue != value)
-                {
-                    m_MinValue = value;
-                    Set(m_Value, true);
-                }
-            }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set
-            {
-                if (m_MaxValue != value)
-                {
-                    m_MaxValue = value;
-                    Set(m_Value, true);
-                }
-            }
-        }
-
-        /// <summary>
-        /// When true the value is rounded to a whole number.
-        /// </summary>
-        public bool wholeNumbers
-        {
-            get { return m_WholeNumbers; }
-            set
-            {
-                if (m_WholeNumbers != value)
-                {
-                    m_WholeNumbers = value;
-                    Set(m_Value, true);
-                }
-            }
-        }
-
-        /// <summary>
-        /// The current value. Setting clamps it to the range and invokes onValueChanged if the
-        /// stored value changes.
-        /// </summary>
         public virtual float value
         {
             get { return m_WholeNumbers ? (float)Math.Round(m_Value) : m_Value; }

@@ -2,9 +2,6 @@
 
 namespace UnityEngine.UI
 {
-    /// <summary>
-    /// Shows a string.
-    /// </summary>
     public class Text : MaskableGraphic
     {
         [SerializeField] private string m_Text = "";

@@ -5,14 +5,8 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>
-    /// An on/off switch.
-    /// </summary>
     public class Toggle : Selectable, IPointerClickHandler
     {
-        /// <summary>
-        /// The event a change of isOn invokes with the new state.
-        /// </summary>
         [Serializable]
         public class ToggleEvent : UnityEvent<bool>
         {
@@ -26,9 +20,6 @@ namespace UnityEngine.UI
         {
         }
 
-        /// <summary>
-        /// Setting a different value invokes onValueChanged.
-        /// </summary>
         public bool isOn
         {
             get { return m_IsOn; }

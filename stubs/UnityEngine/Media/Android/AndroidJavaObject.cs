@@ -5,9 +5,6 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// A Java object of a class; its calls go to the plug-in stand-in registered for that class name.
-    /// </summary>
     public class AndroidJavaObject
     {
         readonly string m_ClassName;
@@ -17,7 +14,6 @@ namespace UnityEngine
             m_ClassName = className;
         }
 
-        /// <summary>Calls a static Java method that returns nothing.</summary>
         public void CallStatic(string methodName, params object[] args)
         {
             AndroidPlugins.Invoke(m_ClassName, methodName, args);
@@ -36,9 +32,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// A Java class, for its static methods.
-    /// </summary>
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className)

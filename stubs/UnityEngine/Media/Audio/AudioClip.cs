@@ -4,9 +4,6 @@ using System;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// A piece of sound: lengthSamples samples per channel at frequency samples per second.
-    /// </summary>
     public class AudioClip : Object
     {
         // Interleaved samples, made on first write; a clip nothing wrote into is silent.
@@ -16,15 +13,12 @@ namespace UnityEngine
         {
         }
 
-        /// <summary>Samples per channel.</summary>
         public int samples { get; private set; }
 
         public int channels { get; private set; }
 
-        /// <summary>Samples per second.</summary>
         public int frequency { get; private set; }
 
-        /// <summary>Length in seconds.</summary>
         public float length
         {
             get { return frequency > 0 ? (float)samples / frequency : 0f; }

@@ -1,16 +1,9 @@
-// Stand-in for Unity's UnityEngine.AudioListener and FFTWindow (outside code, not rebuilt): the master
-// volume and pause flag; nothing is heard, so the spectrum is all zeros.
+// Stand-in for Unity's UnityEngine.AudioListener and FFTWindow (outside code, not rebuilt): the pause
+// flag; nothing is heard, so the spectrum is all zeros.
 namespace UnityEngine
 {
-    /// <summary>
-    /// The ears of the scene.
-    /// </summary>
     public class AudioListener : Behaviour
     {
-        /// <summary>Master volume from 0 to 1.</summary>
-        public static float volume { get; set; } = 1f;
-
-        /// <summary>Pauses all audio while set.</summary>
         public static bool pause { get; set; }
 
         /// <summary>
@@ -23,9 +16,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// Window shapes for spectrum analysis.
-    /// </summary>
     public enum FFTWindow
     {
         Rectangular,

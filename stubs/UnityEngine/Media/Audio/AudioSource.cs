@@ -20,22 +20,17 @@ namespace UnityEngine
         [field: SerializeField]
         public AudioClip clip { get; set; }
 
-        /// <summary>Volume from 0 to 1.</summary>
         public float volume
         {
             get { return m_Volume; }
             set { m_Volume = Mathf.Clamp01(value); }
         }
 
-        /// <summary>Playback speed: 1 is normal, 2 twice as fast.</summary>
         [field: SerializeField]
         public float pitch { get; set; } = 1f;
 
         [field: SerializeField]
         public bool loop { get; set; }
-
-        [field: SerializeField]
-        public bool mute { get; set; }
 
         /// <summary>
         /// Play position in seconds, kept while paused and set back to 0 by Stop; setting it moves
@@ -83,14 +78,6 @@ namespace UnityEngine
         public void Pause()
         {
             if (isPlaying) m_Paused = true;
-        }
-
-        /// <summary>Goes on after Pause; does nothing to a source that is not paused.</summary>
-        public void UnPause()
-        {
-            if (!m_Paused) return;
-            m_Paused = false;
-            AudioPlayback.Add(this);
         }
 
         /// <summary>

@@ -34,12 +34,6 @@ namespace UnityEngine
             set { loudness = Mathf.Clamp01(value); }
         }
 
-        /// <summary>The names of the machine's microphones.</summary>
-        public static string[] devices
-        {
-            get { return new[] { DeviceName }; }
-        }
-
         /// <summary>
         /// Starts recording into a new clip of lengthSec seconds at frequency; with loop the
         /// recording wraps to the clip's start, without it it ends when the clip is full. Returns

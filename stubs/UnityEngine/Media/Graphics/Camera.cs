@@ -7,7 +7,6 @@ namespace UnityEngine
     /// </summary>
     public sealed class Camera : Behaviour
     {
-        /// <summary>The first enabled camera tagged "MainCamera", or null.</summary>
         public static Camera main
         {
             get
@@ -24,17 +23,8 @@ namespace UnityEngine
         [field: SerializeField]
         public RenderTexture targetTexture { get; set; }
 
-        /// <summary>Half the view's height in world units for an orthographic camera.</summary>
         [field: SerializeField]
         public float orthographicSize { get; set; } = 5f;
-
-        /// <summary>Cameras draw in order of depth, lowest first.</summary>
-        [field: SerializeField]
-        public float depth { get; set; }
-
-        /// <summary>Layers the camera draws, one bit per layer (all by default).</summary>
-        [field: SerializeField]
-        public int cullingMask { get; set; } = -1;
 
         /// <summary>
         /// Draws the camera's view now. Headless nothing is drawn; the target keeps its pixels.

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// A shader with values for its properties.
-    /// </summary>
     public class Material : Object
     {
         readonly Dictionary<string, object> m_Properties = new Dictionary<string, object>();
@@ -15,17 +12,6 @@ namespace UnityEngine
         {
             this.shader = shader;
             name = shader != null ? shader.name : "";
-        }
-
-        /// <summary>A copy of another material, its shader and property values.</summary>
-        public Material(Material source)
-        {
-            shader = source.shader;
-            name = source.name;
-            foreach (KeyValuePair<string, object> p in source.m_Properties)
-            {
-                m_Properties[p.Key] = p.Value;
-            }
         }
 
         public Shader shader { get; set; }

@@ -17,7 +17,6 @@ namespace UnityEngine
         {
             m_Width = width;
             m_Height = height;
-            this.depth = depth;
         }
 
         public override int width
@@ -29,8 +28,5 @@ namespace UnityEngine
         {
             get { return m_Height; }
         }
-
-        /// <summary>Bits of the depth buffer.</summary>
-        public int depth { get; set; }
     }
 }

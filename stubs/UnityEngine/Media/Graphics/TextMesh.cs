@@ -2,9 +2,6 @@
 // draws nothing headless.
 namespace UnityEngine
 {
-    /// <summary>
-    /// Text shown in the world.
-    /// </summary>
     public class TextMesh : Component
     {
         [field: SerializeField]

@@ -2,22 +2,17 @@
 // texture, with its size.
 namespace UnityEngine
 {
-    /// <summary>
-    /// Base class of every texture; holds no pixels itself.
-    /// </summary>
     public class Texture : Object
     {
         protected Texture()
         {
         }
 
-        /// <summary>Width in pixels.</summary>
         public virtual int width
         {
             get { return 0; }
         }
 
-        /// <summary>Height in pixels.</summary>
         public virtual int height
         {
             get { return 0; }
@@ -29,8 +24,6 @@ namespace UnityEngine
     /// </summary>
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        ARGB4444 = 2,
         RGB24 = 3,
         RGBA32 = 4,
         ARGB32 = 5

@@ -37,11 +37,6 @@ namespace UnityEngine
             get { return m_Height; }
         }
 
-        public TextureFormat format
-        {
-            get { return m_Format; }
-        }
-
         /// <summary>
         /// Copies a rectangle of the active render texture (or of the screen when none is active)
         /// into this texture at (destX, destY); pixels that fall outside the texture are skipped.

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.WebCamTexture and WebCamDevice (outside code, not rebuilt): this machine
-// has no cameras, so the device list is empty and a texture only keeps its playing flag.
+// has no cameras, so the device list is empty and a texture shows nothing.
 namespace UnityEngine
 {
     /// <summary>
@@ -10,7 +10,6 @@ namespace UnityEngine
         readonly int m_RequestedWidth;
         readonly int m_RequestedHeight;
 
-        /// <summary>The cameras of this machine: none.</summary>
         public static WebCamDevice[] devices
         {
             get { return new WebCamDevice[0]; }
@@ -18,12 +17,9 @@ namespace UnityEngine
 
         public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS)
         {
-            this.deviceName = deviceName;
             m_RequestedWidth = requestedWidth;
             m_RequestedHeight = requestedHeight;
         }
-
-        public string deviceName { get; set; }
 
         public override int width
         {
@@ -35,26 +31,17 @@ namespace UnityEngine
             get { return m_RequestedHeight; }
         }
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 
-    /// <summary>
-    /// One camera of the machine.
-    /// </summary>
     public struct WebCamDevice
     {
         public string name { get; internal set; }
-
-        public bool isFrontFacing { get; internal set; }
     }
 }

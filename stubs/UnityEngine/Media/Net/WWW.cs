@@ -29,7 +29,6 @@ namespace UnityEngine
         string m_Error;
         volatile bool m_Done;
 
-        /// <summary>A GET request.</summary>
         public WWW(string url) : this(url, null, null)
         {
         }
@@ -58,11 +57,6 @@ namespace UnityEngine
         public string url
         {
             get { return m_Url; }
-        }
-
-        public bool isDone
-        {
-            get { return m_Done; }
         }
 
         public override bool keepWaiting

@@ -6,9 +6,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Fields of a web form to post with WWW.
-    /// </summary>
     public class WWWForm
     {
         readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();

@@ -20,19 +20,6 @@ namespace UnityEngine
             get { return GetComponentInParent<Rigidbody2D>(); }
         }
 
-        /// <summary>The world-space box around the shape.</summary>
-        public Bounds bounds
-        {
-            get
-            {
-                Vector2 min, max;
-                GetWorldBox(out min, out max);
-                Vector2 centre = (min + max) * 0.5f;
-                Vector2 size = max - min;
-                return new Bounds(new Vector3(centre.x, centre.y, transform.position.z), new Vector3(size.x, size.y, 0f));
-            }
-        }
-
         /// <summary>
         /// The world-space box of the shape; a plain collider is a point at its offset.
         /// </summary>

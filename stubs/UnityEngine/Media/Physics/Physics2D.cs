@@ -2,9 +2,6 @@
 // "[Physics2D]" object applies.
 namespace UnityEngine
 {
-    /// <summary>
-    /// Settings of the 2D physics.
-    /// </summary>
     public static class Physics2D
     {
         /// <summary>World units per second squared (Unity's default is (0, -9.81)).</summary>

@@ -3,18 +3,12 @@
 // build).
 namespace UnityEngine
 {
-    /// <summary>
-    /// A 3D shape; kept as plain values, no 3D contacts are computed.
-    /// </summary>
     public class Collider : Component
     {
         [field: SerializeField]
         public bool enabled { get; set; } = true;
     }
 
-    /// <summary>
-    /// A 3D box.
-    /// </summary>
     public class BoxCollider : Collider
     {
     }
@@ -27,7 +21,6 @@ namespace UnityEngine
         /// <summary>Whether the last Move ended touching ground: never, with no 3D collisions.</summary>
         public bool isGrounded { get; private set; }
 
-        /// <summary>Moves the object by motion (world units); nothing is in the way.</summary>
         public CollisionFlags Move(Vector3 motion)
         {
             if (!enabled) return CollisionFlags.None;
@@ -37,20 +30,11 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// Which sides a CharacterController.Move touched something on.
-    /// </summary>
     public enum CollisionFlags
     {
-        None = 0,
-        Sides = 1,
-        Above = 2,
-        Below = 4
+        None = 0
     }
 
-    /// <summary>
-    /// Settings of the 3D physics.
-    /// </summary>
     public static class Physics
     {
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);

@@ -203,7 +203,7 @@ namespace UnityEngine
         static void Notify(Shape self, Shape other, string message, bool trigger)
         {
             if (self.collider == null || other.collider == null) return;
-            object arg = trigger ? (object)other.collider : new Collision2D(other.collider, self.collider, other.body, self.body);
+            object arg = trigger ? (object)other.collider : new Collision2D(other.collider);
             GameObject first = self.collider.gameObject;
             if (first.activeInHierarchy) first.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
             if (self.body != null && self.body.gameObject != first && self.body.gameObject.activeInHierarchy)

@@ -2,9 +2,6 @@
 
 namespace UnityEngine.EventSystems
 {
-    /// <summary>
-    /// Base of every event handler interface.
-    /// </summary>
     public interface IEventSystemHandler
     {
     }
@@ -19,9 +16,6 @@ namespace UnityEngine.EventSystems
         void OnPointerUp(PointerEventData eventData);
     }
 
-    /// <summary>
-    /// A press and release on the same object.
-    /// </summary>
     public interface IPointerClickHandler : IEventSystemHandler
     {
         void OnPointerClick(PointerEventData eventData);

@@ -7,9 +7,6 @@ namespace UnityEngine.EventSystems
     /// </summary>
     public class EventSystem : UIBehaviour
     {
-        /// <summary>
-        /// The active event system, or null when none is enabled.
-        /// </summary>
         public static EventSystem current { get; set; }
 
         protected override void OnEnable()

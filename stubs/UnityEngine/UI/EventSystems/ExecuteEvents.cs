@@ -11,9 +11,6 @@ namespace UnityEngine.EventSystems
     /// </summary>
     public static class ExecuteEvents
     {
-        /// <summary>
-        /// Calls one handler method with the event data.
-        /// </summary>
         public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 
         public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } =
@@ -71,21 +68,6 @@ namespace UnityEngine.EventSystems
                 }
             }
             return handlers.Count > 0;
-        }
-
-        /// <summary>
-        /// Sends the event to the first object, from root up through its parents, that handles
-        /// it. Returns that object, or null.
-        /// </summary>
-        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction)
-            where T : IEventSystemHandler
-        {
-            GameObject handler = GetEventHandler<T>(root);
-            if (handler != null)
-            {
-                Execute(handler, eventData, callbackFunction);
-            }
-            return handler;
         }
 
         /// <summary>

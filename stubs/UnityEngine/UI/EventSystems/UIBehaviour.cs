@@ -2,10 +2,6 @@
 
 namespace UnityEngine.EventSystems
 {
-    /// <summary>
-    /// Base of every UI component. The host calls these messages as on any MonoBehaviour; derived
-    /// classes override them.
-    /// </summary>
     public abstract class UIBehaviour : MonoBehaviour
     {
         protected UIBehaviour()
@@ -32,9 +28,6 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        /// <summary>
-        /// True while the component is enabled and its object active in the hierarchy.
-        /// </summary>
         public virtual bool IsActive()
         {
             return isActiveAndEnabled;

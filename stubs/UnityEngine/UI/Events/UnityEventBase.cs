@@ -19,9 +19,6 @@ namespace UnityEngine.Events
             get { return m_Calls ?? (m_Calls = new List<Delegate>()); }
         }
 
-        /// <summary>
-        /// Removes every listener that was added in code.
-        /// </summary>
         public void RemoveAllListeners()
         {
             Calls.Clear();
@@ -35,17 +32,6 @@ namespace UnityEngine.Events
             if (call != null)
             {
                 Calls.Add(call);
-            }
-        }
-
-        /// <summary>
-        /// Removes every listener equal to this one (same method on the same target).
-        /// </summary>
-        protected void RemoveCall(Delegate call)
-        {
-            if (call != null)
-            {
-                Calls.RemoveAll(c => c.Equals(call));
             }
         }
 
