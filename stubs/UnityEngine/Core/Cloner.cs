@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        public static Object Clone(Object original, Transform parent, bool worldSpace, Vector3 position, Quaternion rotation, bool keepPlace, bool place = false)
+        public static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original is GameObject g ? g : (original as Component)?.gameObject;
@@ -28,11 +28,6 @@ namespace UnityEngine
             foreach (KeyValuePair<object, object> pair in new List<KeyValuePair<object, object>>(map))
             {
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, map);
-            }
-            if (parent != null)
-            {
-                if (worldSpace && !place) root.transform.SetParent(parent, true);
-                else parent.AttachChild(root.transform);
             }
             if (place)
             {
