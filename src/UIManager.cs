@@ -145,9 +145,12 @@ public sealed class UIManager : MonoBehaviour {
     /// 获取最上层面板所在的层
     /// </summary>
     public static UILayer GetPresentLayer() {
-        // Enumerable.Last throws InvalidOperationException when panelMap is empty.
-        PanelLogic panel = panelMap.Values.Last();
-        return GetPanelLayer(panel);
+        // The showing panel on the highest layer draws on top; with none showing the layer is None.
+        UILayer layer = UILayer.None;
+        foreach (PanelLogic panel in panelMap.Values) {
+            if (panel != null && panel.isShowing && GetPanelLayer(panel) > layer) layer = GetPanelLayer(panel);
+        }
+        return layer;
     }
 
 
@@ -200,10 +203,9 @@ public sealed class UIManager : MonoBehaviour {
         if (loadingPanels.ContainsKey(panelName)) return;
         PanelLogic panel = null;
 
-        // Only an existing panel that should be shown is reopened. With isShow false the prefab is
-        // loaded again, even if the panel exists.
-        if (panelMap.TryGetValue(panelName, out panel) && isShow) {   //面板已创建, 直接显示
-            panel.Open(showParams);
+        // An existing panel is reopened only when it should be shown; it is never loaded again.
+        if (panelMap.TryGetValue(panelName, out panel)) {   //面板已创建, 直接显示
+            if (isShow) panel.Open(showParams);
         } else {
             BaseLoadPanel(panelName, isShow, showParams);
         }
@@ -225,17 +227,19 @@ public sealed class UIManager : MonoBehaviour {
     /// </summary>
     /// <param name="panelScript"></param>
     public static void HidePanel(PanelLogic panelScript) {
-        // The panel is removed from panelMap, so a later CreatePanel loads it again unless it is
-        // recreated elsewhere.
+        // A panel destroyed on hide leaves panelMap, so a later CreatePanel loads it again; one
+        // kept is only hidden and stays for ShowPanel and CreatePanel.
         if (panelScript != null && panelMap.ContainsValue(panelScript) && panelScript.isShowing) {
             if (GetPanelLayer(panelScript) == UILayer.Top) {
                 topPanels.Remove(panelScript);
                 UpdateTopUILayer();
             }
-            panelMap.Remove(panelScript.panelName);
             panelScript.Close(true);
             if (panelScript.bDestoryOnHide) {
+                panelMap.Remove(panelScript.panelName);
                 GameObject.Destroy(panelScript.gameObject);
+            } else {
+                panelScript.gameObject.SetActive(false);
             }
         }
     }

@@ -52,4 +52,32 @@ public class UIManagerTests
         Assert.Equal((int)UILayer.System, Order<SystemPromopt>());
         Assert.Equal("Image (6)", UserInput.Target("Image (6)").name);
     }
+
+    [Fact]
+    public void ACreatedPanelIsNeverLoadedTwice()
+    {
+        Sandbox.Launch();
+        SystemPromopt.ShowTip("提示", "first");
+        SystemPromopt tip = UIManager.GetPanelScript<SystemPromopt>();
+        UIManager.CreatePanel<SystemPromopt>(false);
+        Assert.Same(tip, UIManager.GetPanelScript<SystemPromopt>());
+        tip.bDestoryOnHide = false;
+        tip.HideSelf();
+        Assert.False(tip.gameObject.activeSelf);
+        SystemPromopt.ShowTip("提示", "again");
+        Assert.Same(tip, UIManager.GetPanelScript<SystemPromopt>());
+        Assert.True(tip.gameObject.activeSelf);
+        Assert.Equal("again", Context());
+    }
+
+    [Fact]
+    public void ThePresentLayerIsTheHighestShowingPanelsLayer()
+    {
+        Sandbox.Launch();
+        SystemPromopt.ShowTip("提示", "tip");
+        UIManager.CreatePanel<MainPanel>();
+        Assert.Equal(UILayer.System, UIManager.GetPresentLayer());
+        UIManager.ClearAllPanel();
+        Assert.Equal(UILayer.None, UIManager.GetPresentLayer());
+    }
 }
