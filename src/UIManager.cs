@@ -259,9 +259,9 @@ public sealed class UIManager : MonoBehaviour {
             // name return early.
             if (args[0] != null) {
                 GameObject prefab = args[0] as GameObject;
-                // The load was cancelled while in flight; the prefab is dropped and the name is
-                // freed for a new load.
-                if (!loadingPanels[panelName]) {
+                // The load was cancelled, or ClearAllPanel emptied loadingPanels, while in flight;
+                // the prefab is dropped and the name is freed for a new load.
+                if (!loadingPanels.ContainsKey(panelName) || !loadingPanels[panelName]) {
                     loadingPanels.Remove(panelName);
                     return;
                 }
@@ -314,6 +314,9 @@ public sealed class UIManager : MonoBehaviour {
 
             if (panelScript == null) {
                 LogSystem.LogErrorFormat("panel: {0} is missing it's panellogic.", panelName);
+                // Frees the name and drops the instance, which no panel script can close.
+                loadingPanels.Remove(panelName);
+                GameObject.Destroy(panelGo);
                 yield break;
             }
 
