@@ -289,6 +289,7 @@ public class UIBase : MonoBehaviour
         if (img_go == null)
         {
             LogSystem.LogErrorFormat("cannot find child {0} in window {1}", name, gameObject.name);
+            return;
         }
 
         var img_component = img_go.GetComponent<Image>();
@@ -431,9 +432,14 @@ public class UIBase : MonoBehaviour
         if (txt_go == null)
         {
             LogSystem.LogError(string.Format("cannot find child {0} in window {1}", name, gameObject.name));
+            return;
         }
 
         var txt_component = txt_go.GetComponent<Text>();
+        if (txt_component == null)
+        {
+            return;
+        }
         BindText(txt_component, text);
     }
 
@@ -444,6 +450,7 @@ public class UIBase : MonoBehaviour
         {
             LogSystem.LogError(string.Format("cannot find child {0} in window {1}",
                 name, gameObject.name));
+            return;
         }
         var bar_component = texGo.GetComponent<Slider>();
         if(bar_component != null)
@@ -467,12 +474,14 @@ public class UIBase : MonoBehaviour
         if (sld_go == null)
         {
             LogSystem.LogError(string.Format("cannot find child {0} in window {1}", name, gameObject.name));
+            return;
         }
 
         var sld_component = sld_go.GetComponent<Slider>();
         if (sld_component == null)
         {
             LogSystem.Log(string.Format("cannot find Slider component for child {0}", name));
+            return;
         }
 
         sld_component.onValueChanged.AddListener(action);
@@ -482,7 +491,8 @@ public class UIBase : MonoBehaviour
     {
         if (slider == null)
         {
-            LogSystem.LogError(string.Format("cannot find child {0} in window {1}", slider.gameObject.name, gameObject.name));
+            LogSystem.LogError(string.Format("cannot bind slider for null component in window {0}", gameObject.name));
+            return;
         }
         slider.onValueChanged.AddListener(action);
     }
@@ -502,12 +512,14 @@ public class UIBase : MonoBehaviour
         if (tog_go == null)
         {
             LogSystem.LogError(string.Format("cannot find child {0} in window {1}", name, gameObject.name));
+            return;
         }
 
         var tog_component = tog_go.GetComponent<Toggle>();
         if (tog_component == null)
         {
             LogSystem.Log(string.Format("cannot find Toggle component for child {0}", name));
+            return;
         }
 
         tog_component.onValueChanged.AddListener(action);
@@ -519,6 +531,7 @@ public class UIBase : MonoBehaviour
         if (go == null)
         {
             LogSystem.LogError(string.Format("cannot find child {0} in window {1}", name, gameObject.name));
+            return null;
         }
 
         var button = go.GetComponent<Button>();
@@ -534,6 +547,7 @@ public class UIBase : MonoBehaviour
         if (go == null)
         {
             LogSystem.LogError(string.Format("cannot find child {0} in window {1}", name, gameObject.name));
+            return null;
         }
 
         var txt = go.GetComponent<Text>();
