@@ -17,6 +17,13 @@ public class UIImage : Image {
 		GetMaterial();
 	}
 
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		// The material made in GetMaterial belongs to this image alone.
+		Destroy(curMaterial);
+	}
+
 	public bool isEnabled
 	{
 		set
