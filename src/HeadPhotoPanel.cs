@@ -43,7 +43,7 @@ public class HeadPhotoPanel : PanelLogic
     {
         Player.main.usedHeadPhotoDelegate.AppendCalls(OnHeadPhotoChanged);
         // Keys are sprite names, so two slots with the same sprite share one saved state. A
-        // missing key reads as 0, which is Using.
+        // missing key reads as Using for the first slot and Unlock for the others.
         LoadHeadPhotoState();               
         BindButton("BackBtn", () =>
         {
@@ -61,11 +61,10 @@ public class HeadPhotoPanel : PanelLogic
     void AddImage()
     {
         List<Image> images = new List<Image>();
-        // This range covers children 0 to childCount-5, two places lower than the slots used
-        // elsewhere.
+        // The avatar slots, children 2 to childCount-3, as in the load and save code.
         for (int i = 0; i < headPhotoRoot.transform.childCount-4; i++)
         {
-            Image sprite = headPhotoRoot.transform.GetChild(i).GetComponent<Image>();
+            Image sprite = headPhotoRoot.transform.GetChild(i + 2).GetComponent<Image>();
             images.Add(sprite);
         }
         Image[] sprites = new Image[images.Count];
@@ -113,6 +112,7 @@ public class HeadPhotoPanel : PanelLogic
     public override void Close(bool pushSelf = true)
     {
         base.Close(pushSelf);
+        Player.main.usedHeadPhotoDelegate.RemoveCalls(OnHeadPhotoChanged);
         SaveHeadPhotoState();
     }
     /// <summary>
@@ -122,7 +122,7 @@ public class HeadPhotoPanel : PanelLogic
     {
         for (int i = 0; i < headPhotoRoot.transform.childCount-4; i++)
         {
-            switch (PlayerPrefs.GetInt(headPhotoRoot.transform.GetChild(i + 2).GetComponent<Image>().sprite.name))
+            switch (PlayerPrefs.GetInt(headPhotoRoot.transform.GetChild(i + 2).GetComponent<Image>().sprite.name, i == 0 ? 0 : 2))
             {
                 case 0:
                     headPhotoRoot.transform.GetChild(i + 2).GetComponent<HeadPhoto>().currentState = HeadPhoto.HeadPhotoState.Using;
@@ -173,8 +173,14 @@ public class HeadPhotoPanel : PanelLogic
     /// </summary>
     void ChangeHeadPhoto()
     {
-        Sprite sprite = new Sprite();
-        Player.main.UsedHeadPhoto = sprite;
+        for (int i = 0; i < headPhotoRoot.transform.childCount-4; i++)
+        {
+            if (headPhotoRoot.transform.GetChild(i + 2).GetComponent<HeadPhoto>().currentState == HeadPhoto.HeadPhotoState.Using)
+            {
+                Player.main.UsedHeadPhoto = headPhotoRoot.transform.GetChild(i + 2).GetComponent<Image>().sprite;
+                break;
+            }
+        }
     }
     void OnHeadPhotoChanged(object[] args)
     {

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -53,6 +54,17 @@ public class ShopTests
         Assert.False(UIManager.HasPanel("HeadPhotoPanel"));
         Assert.Equal(0, PlayerPrefs.GetInt("Head1", -1));
         Assert.Equal(2, PlayerPrefs.GetInt("Head2"));
+    }
+
+    [Fact]
+    public void AFirstLaunchUsesTheFirstAvatarAndShowsItOnTheMainMenu()
+    {
+        Sandbox.Launch(6);
+        UIManager.CreatePanel("HeadPhotoPanel");
+        Assert.Equal("Head1", Player.main.UsedHeadPhoto.name);
+        Assert.Equal("Head1", UserInput.Target("SkinBtn").GetComponent<Image>().sprite.name);
+        Click("HeadPhotoPanel/BackBtn");
+        Assert.Equal(new[] { 0, 2, 2 }, new[] { "Head1", "Head2", "Head3" }.Select(k => PlayerPrefs.GetInt(k, -1)));
     }
 
     [Theory]
