@@ -62,9 +62,9 @@ public class SystemPromopt : PanelLogic
 
             gameObject.FindChild("Image (3)").SetActive(false);
             gameObject.FindChild("Image (4)").SetActive(false);
+            gameObject.FindChild("Image (6)").SetActive(true);
 
-            // isClear is false here, so each reopen of a reused dialog adds another listener to
-            // this button.
+            // isClear drops the listeners of an earlier open of a reused dialog.
             BindButton("Image (6)", delegate
             {
                 if (showParams[2] != null)
@@ -72,12 +72,14 @@ public class SystemPromopt : PanelLogic
                     ((Action)showParams[2])();
                 }
                 HideSelf();
-            },UIBase.ButtonAniType.shake, false, false, 118);
+            },UIBase.ButtonAniType.shake, false, true, 118);
         }
         else
         {
             // Confirm layout reads indices 3 to 5, so it needs all six parameters Show supplies.
             gameObject.FindChild("Image (6)").SetActive(false);
+            gameObject.FindChild("Image (3)").SetActive(true);
+            gameObject.FindChild("Image (4)").SetActive(true);
             BindButton(commitBtn, delegate
             {
                 if (showParams[2] != null)

@@ -73,4 +73,21 @@ public class MainMenuTests
         Player.main.Coin = 120;
         Assert.Equal("120", Text("CoinText"));
     }
+
+    [Fact]
+    public void AReusedDialogShowsEachLayoutWholeAndRunsOnlyTheLastAction()
+    {
+        Sandbox.Launch(6);
+        int first = 0, last = 0;
+        SystemPromopt.ShowTip("提示", "a", () => first++);
+        SystemPromopt dialog = UIManager.GetPanelScript<SystemPromopt>();
+        dialog.Close();
+        dialog.Open("提示", "b", null, null, "", "");
+        Assert.True(dialog.gameObject.FindChild("Image (3)").activeSelf && dialog.gameObject.FindChild("Image (4)").activeSelf);
+        dialog.Close();
+        dialog.Open("提示", "c", (System.Action)(() => last++));
+        UserInput.Click(dialog.gameObject.FindChild("Image (6)"));
+        Assert.Equal((0, 1), (first, last));
+        Assert.False(UIManager.HasPanel<SystemPromopt>());
+    }
 }
