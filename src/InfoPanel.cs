@@ -32,6 +32,7 @@ public class InfoPanel : PanelLogic
     private GameObject songInfoPrefab;
     private GameObject songInfoRoot;
     private Image movieImage;
+    private Sprite movieSprite;
     private GameObject noSong;
     private GameObject noMovie;
     private Button PlayMovie;
@@ -115,12 +116,12 @@ public class InfoPanel : PanelLogic
 
             Sprite temp = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
             movieImage.sprite = temp;
+            movieSprite = temp;
         }
 
     }
     /// <summary>
-    /// Opening and closing both flip isHelpOpen, so it stays in step with the tip only while the
-    /// two buttons alternate.
+    /// Opening sets isHelpOpen and closing clears it, so a second press of either changes nothing.
     /// </summary>
     void OnHelpBtnClick()
     {
@@ -132,7 +133,7 @@ public class InfoPanel : PanelLogic
             tip.transform.DOMove(openPos.position, 0.4f);
         }
         closeSettingBtn.gameObject.SetActive(true);
-        isHelpOpen = !isHelpOpen;
+        isHelpOpen = true;
     }
 
     void CloseHelp()
@@ -144,7 +145,7 @@ public class InfoPanel : PanelLogic
             closePos.gameObject.SetActive(true);
             tip.transform.DOMove(closePos.position, 0.4f);
         }
-        isHelpOpen = !isHelpOpen;
+        isHelpOpen = false;
         closeSettingBtn.gameObject.SetActive(false);
     }
 
@@ -156,6 +157,11 @@ public class InfoPanel : PanelLogic
     {
         SongInfo[] infos = TemplateManager.GetTemplateData<SongInfoData>().data;
         int ct = 0;
+        // Rows of an earlier open are dropped first, so reopening does not add the same rows again.
+        for (int i = 0; i < songInfoRoot.transform.childCount; i++)
+        {
+            GameObject.Destroy(songInfoRoot.transform.GetChild(i).gameObject);
+        }
         for (int i = 0; i < infos.Length; i++)
         {
             float progress = 0;
@@ -164,8 +170,6 @@ public class InfoPanel : PanelLogic
             {
                 continue;
             }
-            // Rows are added on every OnOpen without clearing the old ones, so reopening adds the
-            // same rows again.
             var t = GameObject.Instantiate(songInfoPrefab);
             t.transform.AttachTo(songInfoRoot.transform, true);
             t.FindChild<Text>("Name").text = infos[i].Name;
@@ -216,6 +220,13 @@ public class InfoPanel : PanelLogic
 
     protected override void OnClose(bool pushSelf)
     {
+        // The thumbnail made in OnOpen is released here; the next open makes it again.
+        if (movieSprite != null)
+        {
+            Destroy(movieSprite.texture);
+            Destroy(movieSprite);
+            movieSprite = null;
+        }
     }
 
 

@@ -61,5 +61,11 @@ public class InfoTests
         Assert.Equal(songs[0].Name, rows.GetChild(0).gameObject.FindChild<Text>("Name").text);
         Assert.Equal("50%", rows.GetChild(0).gameObject.FindChild<Text>("Percent").text);
         Assert.Equal("1%", rows.GetChild(1).gameObject.FindChild<Text>("Percent").text);
+
+        InfoPanel info = UIManager.GetPanelScript<InfoPanel>();
+        info.Close();
+        info.Open();
+        Host.Run(0.2f);
+        Assert.Equal(2, rows.childCount);
     }
 }
