@@ -368,6 +368,7 @@ public class MainPanel : PanelLogic
         {
             tiliCard.SetActive(false);
             tili.SetActive(true);
+            TimerManager.Destroy("TiliCardLeft");
         }
     }
 
@@ -405,6 +406,7 @@ public class MainPanel : PanelLogic
         Player.main.onTiliTimeChange.RemoveCalls(OnTimeChanged);
         Player.main.dailyCardStartTimeChange.RemoveCalls(CheckTiliCard);
         Player.main.coinDelegate.RemoveCalls(OnCoinChange);
+        TimerManager.Destroy("TiliCardLeft");
         SoundControl.Instance.StopBG();
     }
 	public void LoginDBZQ()

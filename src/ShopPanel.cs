@@ -479,6 +479,7 @@ public class ShopPanel : PanelLogic
         Player.main.onTiliTimeChange.RemoveCalls(OnTimeChanged);
         Player.main.dailyCardStartTimeChange.RemoveCalls(CheckTiliCard);
         Player.main.coinDelegate.RemoveCalls(OnCoinChange);
+        TimerManager.Destroy("TiliCardLeft");
     }
 
 
