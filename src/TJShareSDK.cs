@@ -150,6 +150,11 @@ public class TJShareSDK : MonoBehaviour
         print("www.url:" + _www.url);
         print("www.error:" + _www.error);
         print("www.text:" + _www.text);
+        if (!string.IsNullOrEmpty(_www.error))
+        {
+            SystemPromopt.ShowTip("提示", "网络连接失败", null);
+            yield break;
+        }
 
         JsonVip resultData = JsonMapper.ToObject<JsonVip>(_www.text);
         if (resultData.code == 0) {
@@ -202,6 +207,11 @@ public class TJShareSDK : MonoBehaviour
         WWW _www = new WWW(_url, form.data, _header);
 
         yield return _www;
+        if (!string.IsNullOrEmpty(_www.error))
+        {
+            SystemPromopt.ShowTip("提示", "网络连接失败", null);
+            yield break;
+        }
 
         JsonResult resultData = JsonMapper.ToObject<JsonResult>(_www.text);
         if (resultData.code == 0)
@@ -336,6 +346,11 @@ public class TJShareSDK : MonoBehaviour
         WWW _www = new WWW(_url, form.data, _header);
 
         yield return _www;
+        if (!string.IsNullOrEmpty(_www.error))
+        {
+            SystemPromopt.ShowTip("提示", "网络连接失败", null);
+            yield break;
+        }
 
         string result = _www.text;
 
@@ -440,6 +455,11 @@ public class TJShareSDK : MonoBehaviour
         WWW _www = new WWW(_url, form.data, _header);
 
         yield return _www;
+        if (!string.IsNullOrEmpty(_www.error))
+        {
+            SystemPromopt.ShowTip("提示", "网络连接失败", null);
+            yield break;
+        }
 
 
         JsonResult resultData = JsonMapper.ToObject<JsonResult>(_www.text);

@@ -161,6 +161,26 @@ public class ScoreModeTests
         Assert.Equal(index == 3, Player.main.freesong == 0);
     }
 
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ANetworkFailureOfTheChanceQueryOrTheScoreUploadIsShown(bool upload)
+    {
+        SignedIn();
+        string map = Environment.GetEnvironmentVariable("UNITY_HOST_MAP");
+        Environment.SetEnvironmentVariable("UNITY_HOST_MAP", PartnerServer.HostName + "=127.0.0.1:9");
+        try
+        {
+            if (upload) Sdk.SendScore(); else Sdk.RequestChance();
+            Until(() => UIManager.HasPanel<SystemPromopt>());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_HOST_MAP", map);
+        }
+        Assert.Equal("网络连接失败", Text("Context"));
+    }
+
     [Fact]
     public void CreateSignSignsTheSortedNonEmptyParametersWithTheKey()
     {
