@@ -882,7 +882,7 @@ public class Player
         }
 
 
-        ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3;
+        ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
         ServicePointManager.ServerCertificateValidationCallback = new System.Net.Security.RemoteCertificateValidationCallback(main.VerifyServerCertificate);
         HttpWebRequest request = null;

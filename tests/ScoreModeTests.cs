@@ -182,6 +182,16 @@ public class ScoreModeTests
     }
 
     [Fact]
+    public void CreatePostHttpResponse2ReachesTheServer()
+    {
+        Sandbox.Launch();
+        string url = "http://" + PartnerServer.Start() + "/v3/games/user/queryRemainTimes.action";
+        var parameters = new System.Collections.Generic.SortedDictionary<string, string> { { "body", "{}" } };
+        System.Net.WebException e = Assert.Throws<System.Net.WebException>(() => Player.CreatePostHttpResponse2(url, parameters, "s"));
+        Assert.Equal(System.Net.HttpStatusCode.NotFound, ((System.Net.HttpWebResponse)e.Response).StatusCode);
+    }
+
+    [Fact]
     public void CreateSignSignsTheSortedNonEmptyParametersWithTheKey()
     {
         Sandbox.Launch();
