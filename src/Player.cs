@@ -975,14 +975,14 @@ public class Player
             {
                 continue;
             }
-            if (item.Value == "sign" || item.Key == "key")
+            if (item.Key == "sign" || item.Key == "key")
             {
                 continue;
             }
             str.Append(item.Key + "=" + item.Value + "&");
         }
 
-        str.Append("key=YOUR_SIGN_KEY");
+        str.Append("key=" + (Environment.GetEnvironmentVariable("PARTNER_SIGN_KEY") ?? "YOUR_SIGN_KEY"));
         string sign = Md5(str.ToString(), "").ToUpperInvariant();
 
         return sign;

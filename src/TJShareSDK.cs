@@ -278,14 +278,14 @@ public class TJShareSDK : MonoBehaviour
             {
                 continue;
             }
-            if (entry.Value == "sign" || entry.Key == "key")
+            if (entry.Key == "sign" || entry.Key == "key")
             {
                 continue;
             }
             sb.Append(entry.Key + "=" + entry.Value + "&");
         }
 
-        sb.Append("key=YOUR_SIGN_KEY");
+        sb.Append("key=" + (Environment.GetEnvironmentVariable("PARTNER_SIGN_KEY") ?? "YOUR_SIGN_KEY"));
         string signString = Md5(sb.ToString(), string.Empty).ToUpperInvariant();
 
       

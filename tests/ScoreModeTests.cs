@@ -197,5 +197,14 @@ public class ScoreModeTests
         Sandbox.Launch();
         var parameters = new System.Collections.Generic.SortedDictionary<string, string> { { "b", "2" }, { "a", "1" }, { "c", "" } };
         Assert.Equal(TJShareSDK.Md5("a=1&b=2&key=YOUR_SIGN_KEY", ""), Sdk.createSign(parameters));
+        Environment.SetEnvironmentVariable("PARTNER_SIGN_KEY", "k");
+        try
+        {
+            Assert.Equal(TJShareSDK.Md5("a=1&b=2&key=k", ""), Sdk.createSign(parameters));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PARTNER_SIGN_KEY", null);
+        }
     }
 }
