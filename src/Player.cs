@@ -610,6 +610,7 @@ public class Player
     public void SetDailyFreeTili()
     {
         dailyFreeTiliStartTime = DateTime.Now.Ticks;
+        PlayerPrefs.SetString("dailyFreeTiliStartTime", dailyFreeTiliStartTime.ToString());
     }
 
     /// <summary>
@@ -618,6 +619,7 @@ public class Player
     public void SetDailyFreeCoin()
     {
         dailyFreeCoinStartTime = DateTime.Now.Ticks;
+        PlayerPrefs.SetString("dailyFreeCoinStartTime", dailyFreeCoinStartTime.ToString());
     }
 
     public int GetDailyFreeTili()
@@ -736,6 +738,8 @@ public class Player
         tiliCount = playerData.tiliCount;
 
         dailyCardStartTime = playerData.dailyCardStartTime;
+        dailyFreeTiliStartTime = long.Parse(PlayerPrefs.GetString("dailyFreeTiliStartTime", "0"));
+        dailyFreeCoinStartTime = long.Parse(PlayerPrefs.GetString("dailyFreeCoinStartTime", "0"));
 
         UsedSkin = playerData.usedSkin;
 

@@ -16,6 +16,8 @@ public class SaveTests
         saved.unlockedAlbum.Add(3);
         saved.ownedSkin.Add(4);
         saved.songPercent[2] = 0.75f;
+        saved.SetDailyFreeTili();
+        saved.SetDailyFreeCoin();
         saved.SaveData();
 
         Player loaded = new Player();
@@ -26,6 +28,8 @@ public class SaveTests
         Assert.Equal(new[] { 1, 2, 3 }, loaded.unlockedAlbum);
         Assert.Equal(new[] { 1, 4 }, loaded.ownedSkin);
         Assert.Equal(0.75f, loaded.songPercent[2]);
+        Assert.Equal(saved.dailyFreeTiliStartTime, loaded.dailyFreeTiliStartTime);
+        Assert.Equal(saved.dailyFreeCoinStartTime, loaded.dailyFreeCoinStartTime);
     }
 
     [Theory]
