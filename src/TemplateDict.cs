@@ -87,8 +87,7 @@ public class TemplateDict<K, T> : TemplateData
 		// value.
 		if (text.Contains("="))
 		{
-			// Split on "\n" only, so a line ending in "\r\n" keeps '\r' at the end of its value.
-			string[] tLines = text.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+			string[] tLines = text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 			for (int j = 0; j < tLines.Length; j++)
 			{
 				// T needs a public parameterless constructor and public string properties Key and
@@ -112,7 +111,7 @@ public class TemplateDict<K, T> : TemplateData
 		}
 		else
 		{
-			string[] tLines = text.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+			string[] tLines = text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 			for (int j = 0; j < tLines.Length; j++)
 			{
 				T t = Activator.CreateInstance<T>();
@@ -218,7 +217,7 @@ public class TemplateDict<K, T> : TemplateData
 		if (!InstanceDic.dataMap.TryGetValue(entry, out result))
 		{
 			if(!string.IsNullOrEmpty(entry.ToString()))
-				LogSystem.LogWarning(string.Format("Can't find data with {0} at {1} template，<color=#FF00000>请相关策划注意！！！</color>", entry, typeof(T)));
+				LogSystem.LogWarning(string.Format("Can't find data with {0} at {1} template，<color=#FF0000>请相关策划注意！！！</color>", entry, typeof(T)));
 			return default(T);
 		}
 		return result;

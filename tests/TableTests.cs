@@ -22,6 +22,16 @@ public class TableTests
     }
 
     [Fact]
+    public void IniTextWithWindowsLineEndingsGivesCleanValues()
+    {
+        LanguageStringData table = ScriptableObject.CreateInstance<LanguageStringData>();
+        table.BuildIni("a=1\r\nb=2=3\r\n");
+        table.Init();
+        Assert.Equal("1", table.GetTemplate("a").Value);
+        Assert.Equal("2=3", table.GetTemplate("b").Value);
+    }
+
+    [Fact]
     public void LoadedTablesDeriveTheirRowsFields()
     {
         Sandbox.Enter();
