@@ -15,12 +15,12 @@ public class LRCHelper
             lrcs = new DictionaryEx<float, string>();
 
             TextAsset textAsset = (TextAsset)(args[0]);
-            // Splits on a blank line, and only the second block is read as timed lines; a file
-            // with no blank line throws here.
-            string[] sArray = textAsset.text.Split(new string[] { "\n\r\n" }, StringSplitOptions.None);
+            // Splits at the first blank line, and what follows the header block is read as timed
+            // lines; a file with no blank line is read whole.
+            string[] sArray = textAsset.text.Split(new string[] { "\n\r\n", "\n\n" }, 2, StringSplitOptions.None);
 
-            sArray[1] = sArray[1].Replace("\r", string.Empty);
-            string[] array = sArray[1].Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            sArray[sArray.Length - 1] = sArray[sArray.Length - 1].Replace("\r", string.Empty);
+            string[] array = sArray[sArray.Length - 1].Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
             string str = string.Empty;
             for (int i = 0; i < array.Length; i++)
             {

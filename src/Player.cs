@@ -264,7 +264,7 @@ public class Player
         }
         DateTime t = new DateTime(lastscoreChanceChangeTime);
 
-        if (t.Day != DateTime.Now.Day) 
+        if (t.Date != DateTime.Now.Date) 
         {
             lastscoreChanceChangeTime = DateTime.Now.Ticks;
             ScoreChance = 2;
@@ -438,7 +438,7 @@ public class Player
             return false;
         }
         DateTime t = new DateTime(lastSignTime);
-        if (DateTime.Now.Day == t.Day)
+        if (DateTime.Now.Date == t.Date)
         {
             return true;
         }
@@ -555,8 +555,6 @@ public class Player
             }
 
             tiliCount = value;
-
-            tiliCountChandeDelegate.ExecuteCalls(tiliCount);
         }
     }
 
