@@ -264,7 +264,7 @@ public class Player
         }
         DateTime t = new DateTime(lastscoreChanceChangeTime);
 
-        if (t.Day != DateTime.Now.Day) 
+        if (t.Date != DateTime.Now.Date) 
         {
             lastscoreChanceChangeTime = DateTime.Now.Ticks;
             ScoreChance = 2;
@@ -438,7 +438,7 @@ public class Player
             return false;
         }
         DateTime t = new DateTime(lastSignTime);
-        if (DateTime.Now.Day == t.Day)
+        if (DateTime.Now.Date == t.Date)
         {
             return true;
         }
@@ -555,8 +555,6 @@ public class Player
             }
 
             tiliCount = value;
-
-            tiliCountChandeDelegate.ExecuteCalls(tiliCount);
         }
     }
 
@@ -610,6 +608,7 @@ public class Player
     public void SetDailyFreeTili()
     {
         dailyFreeTiliStartTime = DateTime.Now.Ticks;
+        PlayerPrefs.SetString("dailyFreeTiliStartTime", dailyFreeTiliStartTime.ToString());
     }
 
     /// <summary>
@@ -618,6 +617,7 @@ public class Player
     public void SetDailyFreeCoin()
     {
         dailyFreeCoinStartTime = DateTime.Now.Ticks;
+        PlayerPrefs.SetString("dailyFreeCoinStartTime", dailyFreeCoinStartTime.ToString());
     }
 
     public int GetDailyFreeTili()
@@ -736,6 +736,8 @@ public class Player
         tiliCount = playerData.tiliCount;
 
         dailyCardStartTime = playerData.dailyCardStartTime;
+        dailyFreeTiliStartTime = long.Parse(PlayerPrefs.GetString("dailyFreeTiliStartTime", "0"));
+        dailyFreeCoinStartTime = long.Parse(PlayerPrefs.GetString("dailyFreeCoinStartTime", "0"));
 
         UsedSkin = playerData.usedSkin;
 
@@ -882,7 +884,7 @@ public class Player
         }
 
 
-        ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3;
+        ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
         ServicePointManager.ServerCertificateValidationCallback = new System.Net.Security.RemoteCertificateValidationCallback(main.VerifyServerCertificate);
         HttpWebRequest request = null;
@@ -975,14 +977,14 @@ public class Player
             {
                 continue;
             }
-            if (item.Value == "sign" || item.Key == "key")
+            if (item.Key == "sign" || item.Key == "key")
             {
                 continue;
             }
             str.Append(item.Key + "=" + item.Value + "&");
         }
 
-        str.Append("key=YOUR_SIGN_KEY");
+        str.Append("key=" + (Environment.GetEnvironmentVariable("PARTNER_SIGN_KEY") ?? "YOUR_SIGN_KEY"));
         string sign = Md5(str.ToString(), "").ToUpperInvariant();
 
         return sign;

@@ -150,6 +150,11 @@ public class TJShareSDK : MonoBehaviour
         print("www.url:" + _www.url);
         print("www.error:" + _www.error);
         print("www.text:" + _www.text);
+        if (!string.IsNullOrEmpty(_www.error))
+        {
+            SystemPromopt.ShowTip("提示", "网络连接失败", null);
+            yield break;
+        }
 
         JsonVip resultData = JsonMapper.ToObject<JsonVip>(_www.text);
         if (resultData.code == 0) {
@@ -202,6 +207,11 @@ public class TJShareSDK : MonoBehaviour
         WWW _www = new WWW(_url, form.data, _header);
 
         yield return _www;
+        if (!string.IsNullOrEmpty(_www.error))
+        {
+            SystemPromopt.ShowTip("提示", "网络连接失败", null);
+            yield break;
+        }
 
         JsonResult resultData = JsonMapper.ToObject<JsonResult>(_www.text);
         if (resultData.code == 0)
@@ -268,14 +278,14 @@ public class TJShareSDK : MonoBehaviour
             {
                 continue;
             }
-            if (entry.Value == "sign" || entry.Key == "key")
+            if (entry.Key == "sign" || entry.Key == "key")
             {
                 continue;
             }
             sb.Append(entry.Key + "=" + entry.Value + "&");
         }
 
-        sb.Append("key=YOUR_SIGN_KEY");
+        sb.Append("key=" + (Environment.GetEnvironmentVariable("PARTNER_SIGN_KEY") ?? "YOUR_SIGN_KEY"));
         string signString = Md5(sb.ToString(), string.Empty).ToUpperInvariant();
 
       
@@ -336,6 +346,11 @@ public class TJShareSDK : MonoBehaviour
         WWW _www = new WWW(_url, form.data, _header);
 
         yield return _www;
+        if (!string.IsNullOrEmpty(_www.error))
+        {
+            SystemPromopt.ShowTip("提示", "网络连接失败", null);
+            yield break;
+        }
 
         string result = _www.text;
 
@@ -440,6 +455,11 @@ public class TJShareSDK : MonoBehaviour
         WWW _www = new WWW(_url, form.data, _header);
 
         yield return _www;
+        if (!string.IsNullOrEmpty(_www.error))
+        {
+            SystemPromopt.ShowTip("提示", "网络连接失败", null);
+            yield break;
+        }
 
 
         JsonResult resultData = JsonMapper.ToObject<JsonResult>(_www.text);

@@ -161,11 +161,50 @@ public class ScoreModeTests
         Assert.Equal(index == 3, Player.main.freesong == 0);
     }
 
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ANetworkFailureOfTheChanceQueryOrTheScoreUploadIsShown(bool upload)
+    {
+        SignedIn();
+        string map = Environment.GetEnvironmentVariable("UNITY_HOST_MAP");
+        Environment.SetEnvironmentVariable("UNITY_HOST_MAP", PartnerServer.HostName + "=127.0.0.1:9");
+        try
+        {
+            if (upload) Sdk.SendScore(); else Sdk.RequestChance();
+            Until(() => UIManager.HasPanel<SystemPromopt>());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_HOST_MAP", map);
+        }
+        Assert.Equal("网络连接失败", Text("Context"));
+    }
+
+    [Fact]
+    public void CreatePostHttpResponse2ReachesTheServer()
+    {
+        Sandbox.Launch();
+        string url = "http://" + PartnerServer.Start() + "/v3/games/user/queryRemainTimes.action";
+        var parameters = new System.Collections.Generic.SortedDictionary<string, string> { { "body", "{}" } };
+        System.Net.WebException e = Assert.Throws<System.Net.WebException>(() => Player.CreatePostHttpResponse2(url, parameters, "s"));
+        Assert.Equal(System.Net.HttpStatusCode.NotFound, ((System.Net.HttpWebResponse)e.Response).StatusCode);
+    }
+
     [Fact]
     public void CreateSignSignsTheSortedNonEmptyParametersWithTheKey()
     {
         Sandbox.Launch();
         var parameters = new System.Collections.Generic.SortedDictionary<string, string> { { "b", "2" }, { "a", "1" }, { "c", "" } };
         Assert.Equal(TJShareSDK.Md5("a=1&b=2&key=YOUR_SIGN_KEY", ""), Sdk.createSign(parameters));
+        Environment.SetEnvironmentVariable("PARTNER_SIGN_KEY", "k");
+        try
+        {
+            Assert.Equal(TJShareSDK.Md5("a=1&b=2&key=k", ""), Sdk.createSign(parameters));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PARTNER_SIGN_KEY", null);
+        }
     }
 }
