@@ -665,7 +665,7 @@ public class GamePanel : PanelLogic
 			unit.SetMap(map, map.runDis);
         });
 		AudioSource song = SoundControl.Instance.GetMainClip();
-		player.GetComponentInChildren<FrameMovie>().AniState = AniState.run;
+		player.GetComponentInChildren<FrameMovie>(true).AniState = AniState.run;
 		song.Play();
 		StartCoroutine(WaitRestart(false));
 	}

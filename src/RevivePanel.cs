@@ -103,7 +103,9 @@ public class RevivePanel : PanelLogic
                 if (Player.main.gameMode == GameMode.score)
                 {
                     // The payment result arrives in a callback; only a successful payment sets
-                    // isRevive, so a failed payment leads to game over through OnClose.
+                    // isRevive, so a failed payment leads to game over through OnClose. The
+                    // countdown stops here, so a slow payment is not cut off by it.
+                    StopCoroutine("TimeCount");
                     TJSingleton<TJSDK>.Instance.PayAndroid("1", "1元复活", "1元复活", (result) =>
                     {
                         Debug.Log("执行购买回调" + result);
@@ -219,7 +221,7 @@ public class RevivePanel : PanelLogic
         ScoreMode.text = "是否消耗￥1进行复活(剩余"+_times+"次)";
 
 
-        StartCoroutine(TimeCount());
+        StartCoroutine("TimeCount");
        
     }
 

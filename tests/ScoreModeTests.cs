@@ -168,4 +168,29 @@ public class ScoreModeTests
         var parameters = new System.Collections.Generic.SortedDictionary<string, string> { { "b", "2" }, { "a", "1" }, { "c", "" } };
         Assert.Equal(TJShareSDK.Md5("a=1&b=2&key=YOUR_SIGN_KEY", ""), Sdk.createSign(parameters));
     }
+
+    [Fact]
+    public void APaymentSlowerThanTheCountdownKeepsTheRevivePanelAndRevives()
+    {
+        SignedIn();
+        UserInput.Click(UserInput.Target("Song1"));
+        Until(() => UIManager.HasPanel<RevivePanel>());
+        TJSDK pay = TJSdk.Tools.TJSingleton<TJSDK>.Instance;
+        pay.enabled = false;
+        TJSDK.TestAnswerPaid = true;
+        try
+        {
+            UserInput.Click(UserInput.Target("Revive"));
+        }
+        finally
+        {
+            TJSDK.TestAnswerPaid = false;
+        }
+        Host.Run(6);
+        Assert.True(UIManager.HasPanel<RevivePanel>() && !UIManager.HasPanel<GameoverPanel>());
+        pay.enabled = true;
+        Host.Run(0.2f);
+        Assert.False(UIManager.HasPanel<RevivePanel>() || UIManager.HasPanel<GameoverPanel>());
+        Assert.False(Player.main.isPausing);
+    }
 }
