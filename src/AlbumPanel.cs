@@ -20,7 +20,7 @@ public class AlbumPanel : PanelLogic {
 	AlbumInfo selectedinfo;
 	GameObject tipRoot;
 	float timer;
-	const float SPEED = 255f;
+	const float SPEED = 1f;
 
 	public AlbumPanel() : base("AlbumPanel")
 	{

@@ -257,13 +257,13 @@ public class GameoverPanel:PanelLogic
 			SystemPromopt.ShowTip("提示","视频合成中请稍后");
 			return;
 		}
-        //显示Game界面上的BTN
-        gameObject.transform.parent.gameObject.FindChild("Btns").SetActive(true);
         SoundControl.Instance.PlaySound("btn");
-        // Restart happens only when CostTili succeeds. Otherwise the panel stays open, but the
-        // game buttons have already been shown again.
+        // Restart happens only when CostTili succeeds. Otherwise the panel stays open and the
+        // game buttons stay hidden.
         if (Player.main.CostTili())
         {
+            //显示Game界面上的BTN
+            gameObject.transform.parent.gameObject.FindChild("Btns").SetActive(true);
             var gamepl = UIManager.GetPanelScript<GamePanel>();
             if (gamepl != null)
                 gamepl.Restart();

@@ -150,8 +150,8 @@ public class LoadingPanel : PanelLogic
 		if (DogMove)
 		{
 			timer += Time.deltaTime;
-			// Advances the run animation every 0.1 s. i is incremented before use and reset after
-			// reaching 3, so frames cycle 1, 2, 3 and list[0] is shown only by the initial sprite.
+			// Advances the run animation every 0.1 s. i is incremented before use and reset to -1
+			// after reaching 3, so frames cycle 1, 2, 3, 0.
 			if (timer>=0.1f)
 			{
 				i++;
@@ -159,7 +159,7 @@ public class LoadingPanel : PanelLogic
 				timer = 0;
 				if (i >= 3)
 				{
-					i = 0;
+					i = -1;
 				}
 			}
 		}
@@ -168,10 +168,9 @@ public class LoadingPanel : PanelLogic
 
         if (async_operation != null)
         {
-            // Progress runs 0 to 0.9 while activation is held, so this target is always above the
-            // slider's 0 to 1 range and the bar simply creeps up at 0.2 per second, taking about 5
-            // s to fill.
-            if (slider.value < async_operation.progress*100+10)
+            // Progress runs 0 to 0.9 while activation is held, so the bar creeps up at 0.2 per
+            // second but stays within 0.1 of the load and reaches 1 only when it is done.
+            if (slider.value < async_operation.progress+0.1f)
             {
                 slider.value += Time.deltaTime /5;
             }
