@@ -207,4 +207,29 @@ public class ScoreModeTests
             Environment.SetEnvironmentVariable("PARTNER_SIGN_KEY", null);
         }
     }
+
+    [Fact]
+    public void APaymentSlowerThanTheCountdownKeepsTheRevivePanelAndRevives()
+    {
+        SignedIn();
+        UserInput.Click(UserInput.Target("Song1"));
+        Until(() => UIManager.HasPanel<RevivePanel>());
+        TJSDK pay = TJSdk.Tools.TJSingleton<TJSDK>.Instance;
+        pay.enabled = false;
+        TJSDK.TestAnswerPaid = true;
+        try
+        {
+            UserInput.Click(UserInput.Target("Revive"));
+        }
+        finally
+        {
+            TJSDK.TestAnswerPaid = false;
+        }
+        Host.Run(6);
+        Assert.True(UIManager.HasPanel<RevivePanel>() && !UIManager.HasPanel<GameoverPanel>());
+        pay.enabled = true;
+        Host.Run(0.2f);
+        Assert.False(UIManager.HasPanel<RevivePanel>() || UIManager.HasPanel<GameoverPanel>());
+        Assert.False(Player.main.isPausing);
+    }
 }
