@@ -165,7 +165,7 @@ public class SongPanel : PanelLogic
         // showParams[0] is the album ID.
         this.SetSongs((int)showParams[0]);
         this.BindButton(this.startBtn, StartGame);
-        this.songRoot.selectAction += delegate (int _index)
+        this.songRoot.selectAction = delegate (int _index)
         {
             // _index is a position in songIDs, which is converted to a song ID here.
             selectedIndex = songIDs[_index].IntParse();
@@ -207,6 +207,12 @@ public class SongPanel : PanelLogic
         AlbumInfo albumInfo = TemplateManager.GetTemplateData<AlbumInfoData>().GetTemplate(albumID);
         // Contains lists the album's song IDs separated by ';', in display order.
         this.songIDs = albumInfo.Contains.Split(';');
+        // Rows of an earlier open are dropped first, so reopening does not add the same rows again.
+        for (int i = 0; i < songRoot.contants.Count; i++)
+        {
+            GameObject.Destroy(songRoot.contants[i].gameObject);
+        }
+        songRoot.contants.Clear();
         for (int i = 0; i < songIDs.Length; i++)
         {
             GameObject song = GameObject.Instantiate(this.songPrefab);

@@ -60,6 +60,21 @@ public class SongTests
         Assert.True(UIManager.HasPanel<LoadingPanel>());
     }
 
+    [Fact]
+    public void ReopeningTheSongPanelListsEachSongOnce()
+    {
+        Sandbox.Launch(6);
+        Game.ToSongs();
+        SongPanel songs = UIManager.GetPanelScript<SongPanel>();
+        ViewContentHelper root = UserInput.Target("SongRoot").GetComponent<ViewContentHelper>();
+        int rows = root.contants.Count, children = root.transform.childCount;
+        songs.Close();
+        songs.Open(1);
+        Host.Run(0.2f);
+        Assert.Equal(rows, root.contants.Count);
+        Assert.Equal(children, root.transform.childCount);
+    }
+
     [Theory]
     [InlineData(2, -340, 5, "该关卡暂未开放")]
     [InlineData(1, 0, 0, "体力不足是否购买体力？")]
