@@ -259,11 +259,8 @@ public class GamePanelMgr : MonoBehaviour
 
             deltaVideoBtn.OnClickUIItem -= BtnsClick;
             saveVideoBtn.OnClickUIItem -= BtnsClick;
-
-            // Revive is unsubscribed only outside festival mode, yet OnEnable always subscribes
-            // it, so in festival mode each enable adds another handler.
-            Singleton<GameEvent>.Instance.Revive -= Revive;
         }
+        Singleton<GameEvent>.Instance.Revive -= Revive;
         Singleton<GameEvent>.Instance.HeroDie -= HeroDie;
         Singleton<GameEvent>.Instance.FinishRun -= FinishRun;
         Singleton<GameEvent>.Instance.OverRun -= OverRun;
@@ -387,11 +384,11 @@ public class GamePanelMgr : MonoBehaviour
         // Freezes the game behind the panel; CloseRevivePanel or CloseOverPanel must set it back
         // to 1.
         Time.timeScale = 0;
-        // With no revives left, the run goes straight to the finish panel instead of offering a
+        // With no revives left, the run goes straight to the game-over panel instead of offering a
         // revive.
         if (GlobalData.reviveTimes == 0)
         {
-            ShowFinishPanel();
+            ShowOverPanel();
         }
         else
         {
@@ -424,6 +421,7 @@ public class GamePanelMgr : MonoBehaviour
         SoundControl.Instance.StopBG();
         SoundControl.Instance.StopSound();
         SpringModeCon.main.isSpringMode = false;
+        Time.timeScale = 1;
         Application.LoadLevel(0);
     }
     /// <summary>
@@ -446,8 +444,10 @@ public class GamePanelMgr : MonoBehaviour
         leftBG.fillAmount = 0f;//左边背景清零
         rightBG.fillAmount = 0f;//右边背景清零
         midBg.fillAmount=0f;//横成背景清零
-        // AddListener runs on every reset, and reset happens in Start and again before each
-        // result, so Restart and BackToMainPanel can fire several times per click.
+        // Reset happens in Start and again before each result, so the old listeners are cleared
+        // first and each click runs Restart or BackToMainPanel once.
+        RestartBtn.onClick.RemoveAllListeners();
+        BackBtn.onClick.RemoveAllListeners();
         RestartBtn.onClick.AddListener(Restart);//关卡挑战重新开始
         BackBtn.onClick.AddListener(BackToMainPanel);//返回主界面
         resultTime.gameObject.transform.parent.gameObject.SetActive(false);//时间初始化
@@ -706,8 +706,7 @@ public class GamePanelMgr : MonoBehaviour
         finishobj.gameObject.SetActive(true);
         finishTimeText.text = TimeCtrl.instance.time.ToString("0.00");
         
-        // Rankings are uploaded on every finish panel, including when it is shown because no
-        // revives are left.
+        // Rankings are uploaded on every finish panel.
         MonoSingleton<GameCenterMgr>.Instance.UploadLevelRanks(GlobalData.curLevel, TimeCtrl.instance.time);
         ShowShareBtn();
     }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,76 @@ public class SceneTests
     {
         UserInput.Click(UserInput.Target(name));
         Host.Run(seconds);
+    }
+
+    /// <summary>
+    /// A GamePanelMgr of the level or festival scene after the start: every object it names is a new
+    /// object, each sprite list has four sprites, and a run is timed.
+    /// </summary>
+    static GamePanelMgr PanelMgr(bool festival)
+    {
+        Sandbox.Launch();
+        SpringModeCon.main.isSpringMode = festival;
+        new GameObject("TimeCtrl").AddComponent<TimeCtrl>();
+        GameObject go = new GameObject("GamePanelMgr");
+        go.SetActive(false);
+        GamePanelMgr mgr = go.AddComponent<GamePanelMgr>();
+        foreach (FieldInfo f in typeof(GamePanelMgr).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (f.FieldType == typeof(GameObject)) f.SetValue(mgr, new GameObject(f.Name));
+            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(mgr, new GameObject(f.Name, f.FieldType).GetComponent(f.FieldType));
+            else if (f.FieldType == typeof(List<Sprite>)) f.SetValue(mgr, new List<Sprite>(new Sprite[4]));
+        }
+        mgr.resultTime.transform.SetParent(new GameObject("Time").transform);
+        go.SetActive(true);
+        Host.Step();
+        return mgr;
+    }
+
+    [Fact]
+    public void FestivalBackLoadsTheMenuOnceUnfrozenAndAGonePanelHearsNoRevive()
+    {
+        List<string> errors = new List<string>();
+        Application.LogCallback log = (text, stack, type) => { if (type == LogType.Error) errors.Add(text.Split(" couldn't")[0]); };
+        GamePanelMgr mgr = PanelMgr(true);
+        Application.logMessageReceived += log;
+        try
+        {
+            Singleton<GameEvent>.Instance.heroDie();
+            Host.Run(1);
+            Assert.True(mgr.resultLose.activeSelf);
+            mgr.pause.onClick.Invoke();
+            Assert.Equal(0, Time.timeScale);
+            mgr.BackBtn.onClick.Invoke();
+            Assert.Equal(new[] { "Scene with build index: 0" }, errors.Where(e => e.StartsWith("Scene")));
+            Assert.Equal(1, Time.timeScale);
+            mgr.gameObject.SetActive(false);
+            Assert.Null(Record.Exception(() => Singleton<GameEvent>.Instance.revive()));
+        }
+        finally
+        {
+            Application.logMessageReceived -= log;
+            Object.DestroyImmediate(mgr.gameObject);
+        }
+    }
+
+    [Fact]
+    public void ADeathWithNoRevivesLeftShowsTheGameOverPanel()
+    {
+        GamePanelMgr mgr = PanelMgr(false);
+        GlobalData.reviveTimes = 0;
+        try
+        {
+            Singleton<GameEvent>.Instance.heroDie();
+            Host.Run(1);
+            Assert.True(mgr.overobj.gameObject.activeSelf);
+            Assert.False(mgr.finishobj.gameObject.activeSelf);
+        }
+        finally
+        {
+            GlobalData.reviveTimes = 999;
+            Object.DestroyImmediate(mgr.gameObject);
+        }
     }
 
     [Fact]
