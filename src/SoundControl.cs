@@ -115,6 +115,7 @@ public class SoundControl : MonoBehaviour
     public void StopSound()
     {
 
+        audioSources.Remove(aus);
         Destroy(aus);
 
     }
