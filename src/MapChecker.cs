@@ -57,7 +57,7 @@ public class MapChecker : MonoBehaviour
             childRT.sizeDelta = vec2;
             pos = rt.anchoredPosition3D;
             pos.x += rt.sizeDelta.x / 2;
-            pos.y -= rt.sizeDelta.y / 2 + 2;
+            pos.y -= rt.sizeDelta.y / 2 - 2;
             childRT.anchoredPosition3D = pos;
 
             go = GameObject.Instantiate(linePrefab);

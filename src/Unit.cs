@@ -41,9 +41,9 @@ public class Unit : MonoBehaviour
             rectTransform = transform as RectTransform;
         }
         oriPos = rectTransform.anchoredPosition3D;
-        // Inverse mapping without the 0.3 s offset, so going position to time to position shifts
-        // the piece by -60.
-        time = (oriPos.x - -400) / 200;
+        // Inverse of GetPositionByTime, 0.3 s offset included, so position to time to position
+        // keeps the piece where it is.
+        time = (oriPos.x - -400) / 200 + 0.3f;
     }
 
     [ContextMenu("GetPositionByTime")]

@@ -46,7 +46,7 @@ public class EditorToolTests
             Assert.Equal(lines[i].Groups[3].Value, piece.GetComponentInChildren<Text>().text);
             Assert.Equal(lines[i].Groups[3].Length > 0, piece.GetComponent<Image>().color == Color.green);
             Menu(piece.GetComponent<Unit>(), "GetTimeByPosition");
-            Assert.Equal(times[i] - 0.6f, piece.GetComponent<Unit>().time, 3);
+            Assert.Equal(times[i] - 0.3f, piece.GetComponent<Unit>().time, 3);
         }
 
         RectTransform first = (RectTransform)map.transform.GetChild(0);
