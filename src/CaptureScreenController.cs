@@ -34,6 +34,7 @@ public class CaptureScreenController : MonoBehaviour {
 		mTexture.ReadPixels(mRect, 0, 0);
 		mTexture.Apply();
 		byte[] bytes = mTexture.EncodeToPNG();
+		Destroy(mTexture);
 		File.WriteAllBytes(mFileName, bytes);
 	}
 
@@ -62,6 +63,7 @@ public class CaptureScreenController : MonoBehaviour {
 		Destroy(mRender);
 
         byte[] bytes = mTexture.EncodeToPNG();
+        Destroy(mTexture);
         File.WriteAllBytes(mFileName, bytes);
         print(mFileName+"filename");
         print("bytes"+bytes.Length +"");

@@ -41,8 +41,11 @@ public class PhoneCamera : MonoBehaviour,IPointerClickHandler {
             return;
         }
         string DeviceName = devices[1].name;
-        _webCam = new WebCamTexture(DeviceName, 640, 480, 12);
+        if (_webCam == null)
+            _webCam = new WebCamTexture(DeviceName, 640, 480, 12);
         imager.material.mainTexture = _webCam;
+        imager.color = Color.white;
+        onoffImg.sprite = sps[0];
         _webCam.Play();
 
         IsOpen = true;

@@ -141,7 +141,7 @@ public class RecCon : MonoBehaviour
             SoundControl.Instance.PlaySound("摄像头", 1);
             // 激活头像
             phoneCamera.SetActive(!phoneCamera.activeSelf);
-            cameraBtn.gameObject.FindChild("Image").transform.rotation = new Quaternion(cameraBtn.gameObject.FindChild("Image").transform.rotation.x, cameraBtn.gameObject.FindChild("Image").transform.rotation.y, cameraBtn.gameObject.FindChild("Image").transform.rotation.z + 180, 0);
+            cameraBtn.gameObject.FindChild("Image").transform.Rotate(Vector3.forward * 180);
         }
     }
 

@@ -140,7 +140,7 @@ public class ScreenRec : MonoBehaviour {
 			count = 0;
 			double[] datadb = new double[data1.Length/2];
 			int j=0;
-			for(int i=0;i<datadb.Length;i+=2){
+			for(int i=0;i<datadb.Length*2;i+=2){
 				datadb[j] = BitConverter.ToInt16(data1,i);
 				j++;
 			}
