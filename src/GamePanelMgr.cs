@@ -562,7 +562,7 @@ public class GamePanelMgr : MonoBehaviour
             lattern3.SetActive(true);
             Player.main.isRecording = false;
         }
-        lattern2.SetActive(false);
+        lattern2.SetActive(!Player.main.isRecording);
         imgPause.SetActive(false);
         resultPause.SetActive(false);
         resultPanel.SetActive(true);//开启结算面板

@@ -120,7 +120,8 @@ public class PlayerControl : MonoBehaviour {
                 // Cancels a pending fall while input is held.
                 TimerManager.Destroy("CheckDown");
                 m_rigidbody.gravityScale = 0;
-                fm.AniState = AniState.up;
+                if (fm != null)
+                    fm.AniState = AniState.up;
             }
 		}
 		else if (inputVolume >= smallJumpVoiceValue + ((float)Player.main.inputOffset - 0.5f) * 10f || Input.GetKey(KeyCode.S))
@@ -136,7 +137,8 @@ public class PlayerControl : MonoBehaviour {
 				currentJumpState = JumpState.smallJump;
                 TimerManager.Destroy("CheckDown");
                 m_rigidbody.gravityScale = 0;
-                fm.AniState = AniState.up;
+                if (fm != null)
+                    fm.AniState = AniState.up;
             }
 		}
 		else
@@ -153,7 +155,8 @@ public class PlayerControl : MonoBehaviour {
 						jumpHelper = false;
 						currentJumpState = JumpState.down;
 						m_rigidbody.gravityScale = 1f;
-                        fm.AniState = AniState.down;
+                        if (fm != null)
+                            fm.AniState = AniState.down;
                     });
 
 				}
@@ -291,7 +294,8 @@ public class PlayerControl : MonoBehaviour {
 			Player.main.isPausing = true;
 			Player.main.isWin = true;
 			SoundControl.Instance.PauseBG();
-			fm.AniState = AniState.stand;
+			if (fm != null)
+				fm.AniState = AniState.stand;
 
             GamePanel gamePanel = UIManager.GetPanelScript<GamePanel>();
             if (gamePanel != null)

@@ -120,7 +120,8 @@ public class ZalmelioCon : MonoBehaviour
             zalmelioIcon.sprite = EvroNex.TJMain.Instance.GetIconData().iconSprite;
             EvroNex.TJMain.Instance.ShowIconEvent();
             // Pulses between the current scale and 0.9 every 0.5 s, looping forever, after a 0.2 s
-            // delay.
+            // delay. An earlier pulse is killed first, so a second pass does not stack another.
+            zalmelioIcon.transform.DOKill();
             zalmelioIcon.transform.DOScale(0.9f,0.5f).SetEase(Ease.InOutSine).SetLoops(-1,LoopType.Yoyo).SetDelay(0.2f);
         }
     }
